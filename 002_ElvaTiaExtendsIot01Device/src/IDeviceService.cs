@@ -11,10 +11,10 @@ namespace ElvaTia.Extends.Iot01.Device
         /// Cancellation goes through ct.
         /// </summary>
         Task SetDeviceAsync(string ip,int port,Iot01Device device,IProgress<string> ProgressMessage, IProgress<ProgressState_Update> ProgressState
-           , CancellationToken ct);
+           , CancellationToken ct = default);
         /// <summary>
         /// Reads settings from the gateway. The device passed in supplies the template to fill.
         /// </summary>
-        Task<Iot01Device> GetIot01DeviceAsync(string ip, int port, Iot01Device device, IProgress<string> ProgressMessage, IProgress<ProgressState_Update> ProgressState, CancellationToken ct);
+        Task<Iot01Device> GetIot01DeviceAsync(string ip, int port, Iot01Device device, IProgress<string> ProgressMessage, IProgress<ProgressState_Update> ProgressState, CancellationToken ct = default);
     }
 }
