@@ -97,14 +97,14 @@ namespace ElvaTia.Extends.Iot01
         /// </summary>
         private bool CheckCollectionProtocolChildrenNumber(CollectionProtocolProfile NewChildProfile)
         {
-            if (NewChildProfile.PortType == PortType.Eth)
+            if (NewChildProfile.PortType == PortType.EthernetPort)
             {
                 // With no children yet, any Ethernet channel is accepted.
                 if (CollectionProtocolChildren?.Count > 0)
                 {
                     //找到当前PortType为Eth类的子节点通道总数。
                     if ((from val in CollectionProtocolChildren
-                         where val.CollectionProtocol.PortType == PortType.Eth
+                         where val.CollectionProtocol.PortType == PortType.EthernetPort
                          select val)?.Count() > 3)
                     {
                         OutputMessage.WarningMessage(this.DisplayName, Lang.MostFourEthernet);

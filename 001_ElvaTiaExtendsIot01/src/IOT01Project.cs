@@ -15,7 +15,6 @@ namespace ElvaTia.Extends.Iot01
     using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
     using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
     using CommonServiceLocator;
-    using ElvaTia.Extends.Iot01.Device.Service;
     using Newtonsoft.Json.Converters;
     /// <summary>
     /// Project node for one gateway; its tree holds a collection-channel node and a

@@ -1,12 +1,10 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Newtonsoft.Json;
-using Norverio.Log;
 using ElvaTia.Extends.Iot01.Device;
 using ElvaTia.Extends.Iot01.Device.Profile;
 using ElvaTia.Extends.Iot01.Models;
 using ElvaTia.Extends.Iot01.Sources;
-using ElvaTia.Extends.Iot01.ViewModels;
 using ElvaTia.Extends.Iot01.Views;
 using ElvaTia.Model;
 using System;

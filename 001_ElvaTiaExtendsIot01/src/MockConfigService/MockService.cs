@@ -2,6 +2,7 @@ using ElvaTia.Extends.Iot01.Device.Profile;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Xml.Serialization;
 using ElvaTia.Extends.Iot01.Device;
 
@@ -79,8 +80,7 @@ namespace ElvaTia.Extends.Iot01.MockConfigService
             for (int i = 0; i < count; i++)
             {
                 // The cast relies on ParameterRefType having members at the values 0 to 10;
-                // Next(0, 11) excludes 11, so a value with no named member falls through to the
-                // "0" default in GetRandomValue.
+                // Next(0, 11) excludes 11, so the two string types are never drawn.
                 ParameterRefType refType = (ParameterRefType)_random.Next(0, 11);
                 // Next(0, 100) > 60 holds for 61 to 99, so about 39 percent of parameters get a
                 // drop-down list and the rest get a plain default value.
@@ -123,40 +123,60 @@ namespace ElvaTia.Extends.Iot01.MockConfigService
         }
 
         /// <summary>
-        /// Boolean and Byte draw 0 to 99, Short, UShort and Int draw -10000 to 9999, and IPv6,
-        /// DateTime, MacAddress and UInt draw 0 to 199. These are test strings, not checked against
-        /// the type's format.
+        /// BitArea and Unsigned8 draw 0 to 99, Integer16, Unsigned16 and Integer32 draw -10000 to
+        /// 9999, and Integer8, Integer64, Unsigned64 and Unsigned32 draw 0 to 199. These are test
+        /// strings, not checked against the type's format.
         /// </summary>
         private string GetRandomValue(ParameterRefType parameterRefType)
         {
             switch (parameterRefType)
             {
-                case ParameterRefType.Boolean:
-                case ParameterRefType.Byte:
+                case ParameterRefType.BitArea:
+                case ParameterRefType.Unsigned8:
                     return _random.Next(0, 100).ToString();
-                case ParameterRefType.Short:
-                case ParameterRefType.UShort:
-                case ParameterRefType.Int:
+                case ParameterRefType.Integer16:
+                case ParameterRefType.Unsigned16:
+                case ParameterRefType.Integer32:
                     return _random.Next(-10000, 10000).ToString();
-                case ParameterRefType.IPv6:
+                case ParameterRefType.Integer8:
                     return _random.Next(0, 200).ToString();
-                case ParameterRefType.DateTime:
-                case ParameterRefType.MacAddress:
-                case ParameterRefType.UInt:
+                case ParameterRefType.Integer64:
+                case ParameterRefType.Unsigned64:
+                case ParameterRefType.Unsigned32:
                     return _random.Next(0, 200).ToString();
-                case ParameterRefType.Float:
-                case ParameterRefType.Double:
+                case ParameterRefType.Float32:
+                case ParameterRefType.Float64:
                     // The text follows the current culture, so the decimal separator can differ
                     // from machine to machine.
                     return (_random.NextDouble() * 100).ToString();
-                case ParameterRefType.AnsiString:
+                case ParameterRefType.VisibleString:
                     return "This is a string";
-                case ParameterRefType.UnicodeString:
+                case ParameterRefType.VisibleStringUnicode:
                     return "This is a string Unicode";
                 default:
                     return "0";
             }
         }        
+
+        public ProfileInfo GetProfileInfo()
+        {
+            return new ProfileInfo() { SoftwareName = "IOT01 Mock" };
+        }
+
+        public Task<IEnumerable<DeviceProfile>> GetDeviceListAsync()
+        {
+            return Task.FromResult(GetDeviceList());
+        }
+
+        public Task<IEnumerable<CollectionProtocolProfile>> GetCollectionProtocolListAsync(DeviceProfile deviceConfig)
+        {
+            return Task.FromResult(GetCollectionProtocolList(deviceConfig));
+        }
+
+        public Task<IEnumerable<ReleaseProtocolProfile>> GetReleaseProtocolListAsync(DeviceProfile deviceConfig)
+        {
+            return Task.FromResult(GetReleaseProtocolList(deviceConfig));
+        }
 
         public IEnumerable<DeviceProfile> GetDeviceList()
         {

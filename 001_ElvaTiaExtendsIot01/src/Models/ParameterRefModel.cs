@@ -127,47 +127,47 @@ namespace ElvaTia.Extends.Iot01.Models
             {
                 switch (DataType)
                 {
-                    // bool_t and int8_t are parsed as byte, so only 0 to 255 is accepted; "-1"
+                    // BitArea and Integer8 are parsed as byte, so only 0 to 255 is accepted; "-1"
                     // overflows.
-                    case ParameterRefType.bool_t:
-                    case ParameterRefType.int8_t:
-                    case ParameterRefType.uint8_t:
+                    case ParameterRefType.BitArea:
+                    case ParameterRefType.Integer8:
+                    case ParameterRefType.Unsigned8:
                         {
                             
                             o = byte.Parse(value);
                             break;
                         }
 
-                    case ParameterRefType.int16_t:
+                    case ParameterRefType.Integer16:
                         {
                             o = Int16.Parse(value);
                             break;
                         }
 
-                    case ParameterRefType.int32_t:
+                    case ParameterRefType.Integer32:
                         {
                             o = Int32.Parse(value);
                             break;
                         }
-                    case ParameterRefType.int64_t:
+                    case ParameterRefType.Integer64:
                         {
                             o = Int64.Parse(value);
                             break;
                         }
-                    case ParameterRefType.uint16_t:
+                    case ParameterRefType.Unsigned16:
                         {
                             o = UInt16.Parse(value);
                             break;
                         }
-                    case ParameterRefType.uint32_t:
+                    case ParameterRefType.Unsigned32:
                         o = UInt32.Parse(value);
                         break;
-                    case ParameterRefType.uint64_t:
+                    case ParameterRefType.Unsigned64:
                         o = UInt64.Parse(value); break;
-                    case ParameterRefType.single_t:
+                    case ParameterRefType.Float32:
                         o = Single.Parse(value);
                         break;
-                    case ParameterRefType.double_t:
+                    case ParameterRefType.Float64:
                         o = Double.Parse(value);
                         break;
                     default:
@@ -247,17 +247,17 @@ namespace ElvaTia.Extends.Iot01.Models
             {
                 switch (DataType)
                 {
-                    case ParameterRefType.bool_t:
-                    case ParameterRefType.int8_t:
-                    case ParameterRefType.uint8_t:
-                    case ParameterRefType.int16_t:
-                    case ParameterRefType.int32_t:
-                    case ParameterRefType.int64_t:
-                    case ParameterRefType.uint16_t:
-                    case ParameterRefType.uint32_t:
-                    case ParameterRefType.uint64_t:
-                    case ParameterRefType.single_t:
-                    case ParameterRefType.double_t:
+                    case ParameterRefType.BitArea:
+                    case ParameterRefType.Integer8:
+                    case ParameterRefType.Unsigned8:
+                    case ParameterRefType.Integer16:
+                    case ParameterRefType.Integer32:
+                    case ParameterRefType.Integer64:
+                    case ParameterRefType.Unsigned16:
+                    case ParameterRefType.Unsigned32:
+                    case ParameterRefType.Unsigned64:
+                    case ParameterRefType.Float32:
+                    case ParameterRefType.Float64:
                         {
 
                             var value = GetDynamicValueFromString(DataIn, DataType);
@@ -271,7 +271,7 @@ namespace ElvaTia.Extends.Iot01.Models
                             }
                             break;
                         }
-                    case ParameterRefType.string_t:
+                    case ParameterRefType.VisibleString:
                         {
                             // Characters from U+0080 to U+00FF pass the check below but encode to
                             // one '?' byte each, so the byte count still equals the character
@@ -294,14 +294,14 @@ namespace ElvaTia.Extends.Iot01.Models
                                 if (notTranscodedStr != "")
                                 { throw new Exception(string.Format("{0}Contains illegal characters: {1}", ParameterRef.Name + ":", notTranscodedStr ?? "")); }
                             }
-                            // Length is a byte limit, and for string_t that is one byte per
+                            // Length is a byte limit, and for VisibleString that is one byte per
                             // character.
                             if (data.Length > ParameterRef.Length)
                                 throw new Exception(string.Format("{0}Data Length Over Limit: {1}", ParameterRef.Name + ":\"" + DataIn + "\"",
                                     string.Format("{0}", ParameterRef.Length)));
                             break;
                         }
-                    case ParameterRefType.string_16_t:
+                    case ParameterRefType.VisibleStringUnicode:
                         {
                             // UTF-16 uses two bytes per code unit, so a Length of 20 allows 10
                             // code units.
