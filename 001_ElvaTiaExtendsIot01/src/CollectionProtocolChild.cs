@@ -209,7 +209,7 @@ namespace ElvaTia.Extends.Iot01
                     OutputMessage.ErrorMessage(Lang.CollectionChannel, String.Format(Lang.CopyError, this.DisplayName));
                     MessageBox.Show(ex.Message);
                 }
-            }));
+            }, true));
 
             MenuItems.Add(new MenuItemBase(Lang.DeleteTheChannel, () =>
             {
@@ -231,7 +231,7 @@ namespace ElvaTia.Extends.Iot01
                 // Runs after the catch too, so a completion message is also logged after a
                 // failure.
                 OutputMessage.InfoMessage(this, String.Format(Lang.DeleteCompleted, DisplayName));
-            }));
+            }, true));
             MenuItems.Add(new MenuItemBase(Lang.Rename, () =>
             {
                 ShowRenameWindow(this);

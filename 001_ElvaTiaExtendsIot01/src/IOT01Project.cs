@@ -69,9 +69,9 @@ namespace ElvaTia.Extends.Iot01
 
                         IDeviceService deviceService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IDeviceService>();
 
-                        // When no device service is registered the download does nothing and
-                        // reports nothing.
-                        if (deviceService != null) await deviceService.SetDeviceAsync(this.IOT01ProjectProperties.IpAddress, this.IOT01ProjectProperties.Port, configuation, progress_Output, progress_state);
+                        // When no device service is registered the catch below reports it.
+                        if (deviceService == null) throw new Exception("No IDeviceService is registered: nothing was sent to the gateway.");
+                        await deviceService.SetDeviceAsync(this.IOT01ProjectProperties.IpAddress, this.IOT01ProjectProperties.Port, configuation, progress_Output, progress_state);
                     }
                     catch (Exception ex)
                     {
@@ -156,12 +156,13 @@ namespace ElvaTia.Extends.Iot01
                         OutputMessage.InfoMessage(this, Lang.HaveUpload + (n.Current * 100 / n.Total).ToString() + "%");
                 };
 
-                // The local configuration is sent along with the read request, and it is kept
-                // unchanged when no device service is registered.
+                // The local configuration is sent along with the read request; when no device
+                // service is registered the catch below reports it.
                 Iot01Device iot01Device = GetDeviceParameters();
                 IDeviceService deviceService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IDeviceService>();
 
-                if (deviceService != null) iot01Device = await deviceService.GetIot01DeviceAsync(this.IOT01ProjectProperties.IpAddress, this.IOT01ProjectProperties.Port, iot01Device, progress_Output, progress_state);
+                if (deviceService == null) throw new Exception("No IDeviceService is registered: nothing was read from the gateway.");
+                iot01Device = await deviceService.GetIot01DeviceAsync(this.IOT01ProjectProperties.IpAddress, this.IOT01ProjectProperties.Port, iot01Device, progress_Output, progress_state);
 
                 if (iot01Device != null)
                 {

@@ -105,17 +105,6 @@ namespace ElvaTia.Extends.Iot01
         {
             this.ReleaseProtocolItem = releaseProtocolItem;
             this.ReleaseProtocolProfile = releaseProtocolProfile;
-            // Only protocol id 2 selects the MQTT view. Every other id, including unknown ones,
-            // gets the Modbus TCP view.
-            this.NotMqtt = this.ReleaseProtocolProfile.ProtocolID == 2 ? false : true;
-            if (NotMqtt)
-            {
-                this.UserView = new ReleaseProtocolView_ModbusTcp() { DataContext = this };
-            }
-            else
-            { 
-            this.UserView = new ReleaseProtocolView_Mqtt() { DataContext = this };
-            }
             // The parameter records come from the profile's RecordDataItems, and
             // SetRelaseParameters relies on their count and order.
             ParameterModel = new ParameterModel(releaseProtocolProfile.RecordDataItems);
@@ -128,6 +117,18 @@ namespace ElvaTia.Extends.Iot01
                 ReleaseProtocolModelAvaliables.Add(new ReleaseCommandModelAvaliable(this, commmandProfile));
             }
             ProtocolChildProperties = new ReleaseProtocolChildProperties(this);
+            // The view is built once the lists it binds exist: they raise no change when assigned.
+            // Only protocol id 2 selects the MQTT view. Every other id, including unknown ones,
+            // gets the Modbus TCP view.
+            this.NotMqtt = this.ReleaseProtocolProfile.ProtocolID == 2 ? false : true;
+            if (NotMqtt)
+            {
+                this.UserView = new ReleaseProtocolView_ModbusTcp() { DataContext = this };
+            }
+            else
+            { 
+            this.UserView = new ReleaseProtocolView_Mqtt() { DataContext = this };
+            }
 
             // The completion message is written even after a failed copy, because it comes after
             // the catch block.
@@ -160,9 +161,6 @@ namespace ElvaTia.Extends.Iot01
                 catch (Exception err)
                 {
                     OutputMessage.ErrorMessage(this, String.Format(Lang.DeleteError,DisplayName));
-
-                    System.Windows.MessageBox.Show(err.Message);
-
 
                     System.Windows.MessageBox.Show(err.Message);
                 }

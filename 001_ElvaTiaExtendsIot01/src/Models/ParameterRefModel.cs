@@ -214,7 +214,8 @@ namespace ElvaTia.Extends.Iot01.Models
 
         /// <summary>
         /// A value passes if it is one of the single values or lies inside any inclusive range.
-        /// When the range list is null, any value passes.
+        /// When no allowed values are given (both lists null, or AllowedValues empty), any value
+        /// passes.
         /// </summary>
         private bool ValidValue(dynamic value)
         {
@@ -223,7 +224,7 @@ namespace ElvaTia.Extends.Iot01.Models
                 if (Enumerable.Contains(_allowValues, value))
                     return true;
             }
-            if (_allowValuesRange != null)
+            if (_allowValuesRange != null && _allowValues != null)
             {
                 if (_allowValuesRange.Any(allowValueObj =>
                 {
