@@ -14,8 +14,8 @@ namespace ElvaTia.Extends.Iot01.Models
     {
         private class AllowValueObj
         {
-            public object SValue { get; set; }
-            public object LValue { get; set; }
+            public dynamic SValue { get; set; }
+            public dynamic LValue { get; set; }
         }
         public string Value
         {
