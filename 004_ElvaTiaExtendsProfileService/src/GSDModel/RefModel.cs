@@ -1,3 +1,4 @@
+using Tools = IDevicePart.Tools;
 using ElvaTia.Extends.ProfileService.Lang;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
-namespace ElvaTia.Extends.Iot01.GsdConfigService {
+namespace ElvaTia.Extends.ProfileService {
+    using System.Collections.Generic;
     using System.Xml.Serialization;
     
     
@@ -10,27 +11,27 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
     [System.Xml.Serialization.XmlRootAttribute(Namespace="", IsNullable=false)]
     public partial class GetwayProfile {
         
-        private GetwayProfileSoftwareName softwareNameField;
+        private ModuleInfoName softwareNameField;
         
-        private GetwayProfileAboutInformation aboutInformationField;
+        private ModuleInfoName aboutInformationField;
         
-        private GetwayProfileSoftwareVersion softwareVersionField;
+        private ModuleInfoName softwareVersionField;
         
-        private GetwayProfileCorporateName corporateNameField;
+        private ModuleInfoName corporateNameField;
         
-        private GetwayProfileCompanyPhone companyPhoneField;
+        private ModuleInfoName companyPhoneField;
         
-        private GetwayProfileCompanyEmail companyEmailField;
+        private ModuleInfoName companyEmailField;
         
-        private GetwayProfileCompanyWebsite companyWebsiteField;
+        private ModuleInfoName companyWebsiteField;
         
-        private GetwayProfileDevice[] deviceListField;
+        private List<GetwayProfileDevice> deviceListField;
         
         private GetwayProfileValueItem[] valueListField;
         
         private GetwayProfileExternalTextList externalTextListField;
         
-        public GetwayProfileSoftwareName SoftwareName {
+        public ModuleInfoName SoftwareName {
             get {
                 return this.softwareNameField;
             }
@@ -39,7 +40,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileAboutInformation AboutInformation {
+        public ModuleInfoName AboutInformation {
             get {
                 return this.aboutInformationField;
             }
@@ -48,7 +49,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileSoftwareVersion SoftwareVersion {
+        public ModuleInfoName SoftwareVersion {
             get {
                 return this.softwareVersionField;
             }
@@ -57,7 +58,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileCorporateName CorporateName {
+        public ModuleInfoName CorporateName {
             get {
                 return this.corporateNameField;
             }
@@ -66,7 +67,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileCompanyPhone CompanyPhone {
+        public ModuleInfoName CompanyPhone {
             get {
                 return this.companyPhoneField;
             }
@@ -75,7 +76,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileCompanyEmail CompanyEmail {
+        public ModuleInfoName CompanyEmail {
             get {
                 return this.companyEmailField;
             }
@@ -84,7 +85,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileCompanyWebsite CompanyWebsite {
+        public ModuleInfoName CompanyWebsite {
             get {
                 return this.companyWebsiteField;
             }
@@ -94,7 +95,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
         }
         
         [System.Xml.Serialization.XmlArrayItemAttribute("Device", IsNullable=false)]
-        public GetwayProfileDevice[] DeviceList {
+        public List<GetwayProfileDevice> DeviceList {
             get {
                 return this.deviceListField;
             }
@@ -130,19 +131,19 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public partial class GetwayProfileDevice {
         
-        private GetwayProfileDeviceModuleInfo moduleInfoField;
+        private ModuleInfo moduleInfoField;
         
         private GetwayProfileDeviceInterfaceBasicParameterInfo interfaceBasicParameterInfoField;
         
-        private GetwayProfileDeviceCollectionProtocol[] collectionProtocolListField;
+        private Protocol[] collectionProtocolListField;
         
-        private GetwayProfileDeviceReleaseProtocol[] releaseProtocolListField;
+        private Protocol[] releaseProtocolListField;
         
         private string textIdField;
         
-        private string moduleIdentNumberField;
+        private uint moduleIdentNumberField;
         
-        public GetwayProfileDeviceModuleInfo ModuleInfo {
+        public ModuleInfo ModuleInfo {
             get {
                 return this.moduleInfoField;
             }
@@ -161,7 +162,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
         }
         
         [System.Xml.Serialization.XmlArrayItemAttribute("CollectionProtocol", IsNullable=false)]
-        public GetwayProfileDeviceCollectionProtocol[] CollectionProtocolList {
+        public Protocol[] CollectionProtocolList {
             get {
                 return this.collectionProtocolListField;
             }
@@ -171,7 +172,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
         }
         
         [System.Xml.Serialization.XmlArrayItemAttribute("ReleaseProtocol", IsNullable=false)]
-        public GetwayProfileDeviceReleaseProtocol[] ReleaseProtocolList {
+        public Protocol[] ReleaseProtocolList {
             get {
                 return this.releaseProtocolListField;
             }
@@ -191,7 +192,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string ModuleIdentNumber {
+        public uint ModuleIdentNumber {
             get {
                 return this.moduleIdentNumberField;
             }
@@ -208,21 +209,21 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public partial class GetwayProfileDeviceModuleInfo {
         
-        private GetwayProfileDeviceModuleInfoName nameField;
+        private ModuleInfoName nameField;
         
-        private GetwayProfileDeviceModuleInfoInfoText infoTextField;
+        private ModuleInfoInfoText infoTextField;
         
-        private GetwayProfileDeviceModuleInfoVendorName vendorNameField;
+        private ModuleInfoVendorName vendorNameField;
         
-        private GetwayProfileDeviceModuleInfoOrderNumber orderNumberField;
+        private ModuleInfoOrderNumber orderNumberField;
         
-        private GetwayProfileDeviceModuleInfoHardwareRelease hardwareReleaseField;
+        private ModuleInfoHardwareRelease hardwareReleaseField;
         
-        private GetwayProfileDeviceModuleInfoSoftwareRelease softwareReleaseField;
+        private ModuleInfoSoftwareRelease softwareReleaseField;
         
         private bool isBigEndianField;
         
-        public GetwayProfileDeviceModuleInfoName Name {
+        public ModuleInfoName Name {
             get {
                 return this.nameField;
             }
@@ -231,7 +232,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileDeviceModuleInfoInfoText InfoText {
+        public ModuleInfoInfoText InfoText {
             get {
                 return this.infoTextField;
             }
@@ -240,7 +241,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileDeviceModuleInfoVendorName VendorName {
+        public ModuleInfoVendorName VendorName {
             get {
                 return this.vendorNameField;
             }
@@ -249,7 +250,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileDeviceModuleInfoOrderNumber OrderNumber {
+        public ModuleInfoOrderNumber OrderNumber {
             get {
                 return this.orderNumberField;
             }
@@ -258,7 +259,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileDeviceModuleInfoHardwareRelease HardwareRelease {
+        public ModuleInfoHardwareRelease HardwareRelease {
             get {
                 return this.hardwareReleaseField;
             }
@@ -267,7 +268,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileDeviceModuleInfoSoftwareRelease SoftwareRelease {
+        public ModuleInfoSoftwareRelease SoftwareRelease {
             get {
                 return this.softwareReleaseField;
             }
@@ -328,9 +329,9 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
         
         private GetwayProfileDeviceInterfaceBasicParameterInfoVirtualSubmoduleListVirtualSubmoduleItemParameterRecordDataItemName nameField;
         
-        private GetwayProfileDeviceInterfaceBasicParameterInfoVirtualSubmoduleListVirtualSubmoduleItemParameterRecordDataItemConst constField;
+        private RecordDataItemConst constField;
         
-        private GetwayProfileDeviceInterfaceBasicParameterInfoVirtualSubmoduleListVirtualSubmoduleItemParameterRecordDataItemRef[] refField;
+        private Ref[] refField;
         
         private byte indexField;
         
@@ -345,7 +346,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
             }
         }
         
-        public GetwayProfileDeviceInterfaceBasicParameterInfoVirtualSubmoduleListVirtualSubmoduleItemParameterRecordDataItemConst Const {
+        public RecordDataItemConst Const {
             get {
                 return this.constField;
             }
@@ -355,7 +356,7 @@ namespace ElvaTia.Extends.Iot01.GsdConfigService {
         }
         
         [System.Xml.Serialization.XmlElementAttribute("Ref")]
-        public GetwayProfileDeviceInterfaceBasicParameterInfoVirtualSubmoduleListVirtualSubmoduleItemParameterRecordDataItemRef[] Ref {
+        public Ref[] Ref {
             get {
                 return this.refField;
             }
