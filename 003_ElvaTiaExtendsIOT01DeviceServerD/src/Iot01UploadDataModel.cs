@@ -351,7 +351,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
 
 
             #region            Ioi协议建立
-            Iot01Device.DeviceId = 1;
+            Iot01Device.DeviceId = DeviceID;
 
             ParameterModel parameterModel1 = new ParameterModel(Profile, DeviceProfile.InterfaceBasicParameterInfo.VirtualSubmoduleList[0],DeviceProfile.ModuleInfo.IsBigEndian);
             parameterModel1.ParameterRecord(ParaDatas);

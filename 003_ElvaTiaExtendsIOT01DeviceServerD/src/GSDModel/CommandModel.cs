@@ -94,9 +94,8 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
 
             a.CommandType = protocolCommand.CommandId.ToString();
 
-            // The command index is read in machine byte order, while the release overloads reverse
-            // the bytes for big-endian protocols.
-            a.CommandId = BitConverter.ToInt16(values.CommandIndex,0);
+            // The command index is in the protocol's byte order, as CollectCommandMode writes it.
+            a.CommandId = BitConverter.ToInt16(IsBigEndian ? values.CommandIndex.Reverse().ToArray() : values.CommandIndex,0);
 
 
             string[] refV = new string[refModels.Count];

@@ -442,7 +442,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                 {
                     case RecordDataRefTypeEnum.BitArea:
                     case RecordDataRefTypeEnum.Integer8:
-                        value = ((sbyte)bbuff[0]).ToString(format);
+                        value = bbuff[0].ToString(format);
                         break;
                     case RecordDataRefTypeEnum.Integer16:
                         value = BitConverter.ToInt16(bbuff, 0).ToString(format);
