@@ -359,7 +359,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                                 }
                             }
                             // In big-endian mode the whole buffer is reversed. The getter reverses
-                            // it twice, so the text reads back in its original order.
+                            // it back once, so the text reads back in its original order.
                             Datas = IsBigEndian ? data.Reverse().ToArray() : data;
                             break;
                         }
@@ -479,7 +479,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                         }
                         else
                         {
-                            value = Encoding.ASCII.GetString(bbuff.Reverse().ToArray()).TrimEnd('\0');
+                            value = Encoding.ASCII.GetString(bbuff.ToArray()).TrimEnd('\0');
                         }
                         break;
                     case RecordDataRefTypeEnum.VisibleStringUnicode:
@@ -489,7 +489,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                         }
                         else
                         {
-                            value = (Encoding.Unicode.GetString(bbuff.Reverse().ToArray()).TrimEnd('\0'));
+                            value = (Encoding.Unicode.GetString(bbuff.ToArray()).TrimEnd('\0'));
                         }
                         break;
                     default:
@@ -561,11 +561,11 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
             /// <summary>
             /// 较小值
             /// </summary>
-            public object SValue { set; get; }
+            public dynamic SValue { set; get; }
             /// <summary>
             /// 较大值
             /// </summary>
-            public object LValue { set; get; }
+            public dynamic LValue { set; get; }
         }
     }
 }

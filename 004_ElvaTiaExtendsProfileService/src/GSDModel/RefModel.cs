@@ -114,8 +114,8 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
 
         private class AllowValueObj
         {
-            public object SValue { get; set; }
-            public object LValue { get; set; }
+            public dynamic SValue { get; set; }
+            public dynamic LValue { get; set; }
         }
 
         /// <summary>
