@@ -45,4 +45,12 @@ namespace VelveFen
         UpdatedContent = ModifyExistingContent | 4
     }
 
+    /// <summary>
+    /// Marks the method that raises PropertyChanged for the property named by its argument.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+    {
+    }
+
 }

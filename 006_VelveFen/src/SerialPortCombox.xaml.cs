@@ -63,7 +63,9 @@ namespace VelveFen
 
         private async void UpdatePortsState()
         {
-            await Task.Factory.StartNew(() =>
+            // The work runs on a worker thread, so its failure is caught where it is awaited:
+            // the callers' try/catch only sees what fails before the first await.
+            Task task = Task.Factory.StartNew(() =>
             {
                 if (SerialPorts.Count == 0)
                 {
@@ -115,6 +117,14 @@ namespace VelveFen
                 }
                 _lastPorts = ports;
             });
+            try
+            {
+                await task;
+            }
+            catch
+            {
+                AsyncExceptionWindow.GetInstance().Show();
+            }
         }
     }
 }
