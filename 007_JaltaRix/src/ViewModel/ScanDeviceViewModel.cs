@@ -113,7 +113,13 @@ namespace JaltaRix.ViewModel
             }
         }
 
-        public string SearchDevice { get => Strings.Searching; }
+        /// <summary>
+        /// Where the scan, light and network-config frames go: the limited broadcast reaches
+        /// gateways on any subnet; 127.0.0.1 reaches a stand-in on this machine.
+        /// </summary>
+        public string BroadcastIP { get; set; } = "255.255.255.255";
+
+        public string SearchDevice { get => Strings.SesrchDevice; }
         public string OK { get => Strings.OK; }
         public string Cancel { get => Strings.Cancel; }
         public string NetWorkCard { get => Strings.NetworkCard; }
@@ -146,7 +152,7 @@ namespace JaltaRix.ViewModel
                 // Port 0 lets the system choose a free port, and binding to the card's address
                 // sends the broadcast through that card.
                 _client = new UdpClient(new IPEndPoint(IPAddress.Parse(localIP), 0));
-                _endpoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 8967);
+                _endpoint = new IPEndPoint(IPAddress.Parse(BroadcastIP), 8967);
                 _client.Client.ReceiveTimeout = 1500;
 
                 if (ScanInfos != null)

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using GalaSoft.MvvmLight.Command;
+using IDevicePart.Tools;
 using JaltaRix.DllResouces;
 using NorverioTools;
 
@@ -305,7 +306,7 @@ namespace JaltaRix.ViewModel
                 // Binding to the chosen adapter's local IP sends the broadcast out of that
                 // interface. Port 0 lets the OS pick a free source port.
                 _client = new UdpClient(new IPEndPoint(IPAddress.Parse(_scanModuleViewModel.LocalIP), 0));
-                _endpoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 8967);
+                _endpoint = new IPEndPoint(IPAddress.Parse(_scanModuleViewModel.BroadcastIP), 8967);
                 _client.Send(LightCommandBytes, LightCommandBytes.Length, _endpoint);             //发送点灯指令
                 DateTime nowDT = DateTime.Now;
                 TimeSpan t = DateTime.Now - nowDT;
@@ -372,7 +373,7 @@ namespace JaltaRix.ViewModel
                 ConfigNetCommandResBytes = ConfigNetCommandResBytes.Concat(new byte[]{ 1 }).ToArray();
 
                 _client = new UdpClient(new IPEndPoint(IPAddress.Parse(_scanModuleViewModel.LocalIP), 0));
-                _endpoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 8967);
+                _endpoint = new IPEndPoint(IPAddress.Parse(_scanModuleViewModel.BroadcastIP), 8967);
                 _client.Send(ConfigNettCommandBytes, ConfigNettCommandBytes.Length, _endpoint);             //发送网络配置指令
                 DateTime nowDT = DateTime.Now;
                 TimeSpan t = DateTime.Now - nowDT;
