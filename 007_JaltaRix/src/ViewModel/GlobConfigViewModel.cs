@@ -129,7 +129,7 @@ namespace JaltaRix.ViewModel
 
             if(extension?.ToLower()!=".odotld")
             {
-                MessageBox.Show("The file format is incorrect and the suffix should be \".norverio\"");
+                MessageBox.Show("The file format is incorrect and the suffix should be \".odotld\"");
                 return;
             }
             
