@@ -105,19 +105,11 @@ namespace System.Windows.Interactivity
             }
             MethodInfo handler = typeof(EventTrigger).GetMethod(nameof(OnEvent), BindingFlags.NonPublic | BindingFlags.Instance);
             EventInfo clrEvent = this.source.GetType().GetEvent(this.eventName);
-            if (clrEvent != null)
+            if (clrEvent == null)
             {
-                clrEvent.AddEventHandler(this.source, Delegate.CreateDelegate(clrEvent.EventHandlerType, this, handler));
+                throw new ArgumentException("No event named " + this.eventName + " on " + this.source.GetType().Name);
             }
-            else
-            {
-                RoutedEvent routedEvent = EventManager.GetRoutedEvents().FirstOrDefault(r => r.Name == this.eventName);
-                if (routedEvent == null || !(this.source is UIElement element))
-                {
-                    throw new ArgumentException("No event named " + this.eventName + " on " + this.source.GetType().Name);
-                }
-                element.AddHandler(routedEvent, new RoutedEventHandler(this.OnEvent));
-            }
+            clrEvent.AddEventHandler(this.source, Delegate.CreateDelegate(clrEvent.EventHandlerType, this, handler));
             this.subscribed = true;
         }
 
