@@ -29,7 +29,7 @@ namespace ElvaTia.Tests
 
         [Theory]
         [InlineData(ParameterRefType.BitArea, "255", "256")]
-        [InlineData(ParameterRefType.Integer8, "0", "-1")]
+        [InlineData(ParameterRefType.Integer8, "-128", "128")]
         [InlineData(ParameterRefType.Unsigned8, "255", "256")]
         [InlineData(ParameterRefType.Integer16, "-32768", "32768")]
         [InlineData(ParameterRefType.Integer32, "2147483647", "-2147483649")]

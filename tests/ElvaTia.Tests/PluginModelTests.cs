@@ -57,6 +57,15 @@ namespace ElvaTia.Tests
             Assert.Equal("The data format should be Unsigned16", Assert.Throws<Exception>(() => Number("1").Value = "x").Message);
         }
 
+        [Fact]
+        public void ASignedByteTakesNegativeValuesAndRefusesThoseAbove127()
+        {
+            var model = new ParameterRefModel(new ParameterRefProfile { Name = "P", DataType = ParameterRefType.Integer8, DefaultValue = "-128" });
+            model.Value = "127";
+            Assert.ThrowsAny<Exception>(() => model.Value = "128");
+            Assert.Equal("127", model.Value);
+        }
+
         [Theory]
         [InlineData("30..20", "AllowedValues:30>20")]
         [InlineData("20..30 0..10", "AllowedValues:30>10")]

@@ -127,14 +127,17 @@ namespace ElvaTia.Extends.Iot01.Models
             {
                 switch (DataType)
                 {
-                    // BitArea and Integer8 are parsed as byte, so only 0 to 255 is accepted; "-1"
-                    // overflows.
+                    // Integer8 is parsed as sbyte, so -128 to 127 is accepted.
                     case ParameterRefType.BitArea:
-                    case ParameterRefType.Integer8:
                     case ParameterRefType.Unsigned8:
                         {
                             
                             o = byte.Parse(value);
+                            break;
+                        }
+                    case ParameterRefType.Integer8:
+                        {
+                            o = sbyte.Parse(value);
                             break;
                         }
 

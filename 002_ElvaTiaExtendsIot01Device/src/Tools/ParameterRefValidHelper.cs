@@ -28,11 +28,13 @@ namespace ElvaTia.Extends.Iot01.Device.Tools
             // FormatException, and a value out of range throws OverflowException.
             switch (parameterRef.DataType)
             {
-                // BitArea and Integer8 are checked as byte, so "200" passes and "-1" fails.
+                // Integer8 is checked as sbyte, so "-1" passes and "200" fails.
                 case ParameterRefType.BitArea:
-                case ParameterRefType.Integer8:
                 case ParameterRefType.Unsigned8:
                     byte.Parse(value);
+                    break;
+                case ParameterRefType.Integer8:
+                    sbyte.Parse(value);
                     break;
                 case ParameterRefType.Integer16:
                     Int16.Parse(value);
