@@ -222,15 +222,13 @@ namespace ElvaTia.Extends.Iot01
                         CollectionCommandModelsSelected[0].DeleteCommand.Execute(null);
                     }
                     collectionProtocolItem.DeleteCollectionProtocolChild(this);
+                    OutputMessage.InfoMessage(this, String.Format(Lang.DeleteCompleted, DisplayName));
                 }
                 catch (Exception ex)
                 {
                     OutputMessage.ErrorMessage(this, String.Format(Lang.DeleteError, DisplayName));
                     MessageBox.Show(ex.Message);
                 }
-                // Runs after the catch too, so a completion message is also logged after a
-                // failure.
-                OutputMessage.InfoMessage(this, String.Format(Lang.DeleteCompleted, DisplayName));
             }, true));
             MenuItems.Add(new MenuItemBase(Lang.Rename, () =>
             {
@@ -273,8 +271,7 @@ namespace ElvaTia.Extends.Iot01
 
         /// <summary>
         /// Rebuilds the selected commands from saved data; each saved command is matched by
-        /// CommandType to an available profile. Index i is used for the new item, so a saved type
-        /// without a matching profile shifts later indexes.
+        /// CommandType to an available profile. A saved type without a matching profile is skipped.
         /// </summary>
         public void SetCollectionCommands(List<CollectionCommand> collectionCommands)
         {
@@ -293,17 +290,17 @@ namespace ElvaTia.Extends.Iot01
                         CollectionCommandModelsSelected.Add(collectionCommandModelSelected);
                         for (int j = 0; j < collectionCommands[i].Parameters[0].Count(); j++)
                         {
-                            CollectionCommandModelsSelected[i].ParameterRefModels[j].Value = collectionCommands[i].Parameters[0][j];
+                            collectionCommandModelSelected.ParameterRefModels[j].Value = collectionCommands[i].Parameters[0][j];
                         }
                         // The new item received a fresh id; that id is handed back and the saved
                         // id is claimed so ids survive a save and load.
-                        if (CollectionCommandModelsSelected[i].CollectionCommand.CommandId != collectionCommands[i].CommandId)
+                        if (collectionCommandModelSelected.CollectionCommand.CommandId != collectionCommands[i].CommandId)
                         {
-                            CollectionProtocolItem.AddAvaliableIdList(CollectionCommandModelsSelected[i].CollectionCommand.CommandId);
-                            CollectionCommandModelsSelected[i].CollectionCommand.CommandId = collectionCommands[i].CommandId;
+                            CollectionProtocolItem.AddAvaliableIdList(collectionCommandModelSelected.CollectionCommand.CommandId);
+                            collectionCommandModelSelected.CollectionCommand.CommandId = collectionCommands[i].CommandId;
                             CollectionProtocolItem.DeleteAvaliableIdList(collectionCommands[i].CommandId);
                         }
-                        CollectionCommandModelsSelected[i].CollectionCommand.CommandType = collectionCommands[i].CommandType;
+                        collectionCommandModelSelected.CollectionCommand.CommandType = collectionCommands[i].CommandType;
                         break;
                     }
                 }

@@ -130,20 +130,18 @@ namespace ElvaTia.Extends.Iot01
             this.UserView = new ReleaseProtocolView_Mqtt() { DataContext = this };
             }
 
-            // The completion message is written even after a failed copy, because it comes after
-            // the catch block.
             this.MenuItems.Add(new MenuItemBase(Lang.CopyAndPasteTheChannel, () =>
             {
                 try
                 {
                     ReleaseProtocolItem.CopyRelaseProtocolChild(this);
+                    OutputMessage.InfoMessage(this, String.Format(Lang.CopyCompleted, DisplayName));
                 }
                 catch (Exception err)
                 {
                     OutputMessage.ErrorMessage(this, String.Format(Lang.CopyError,DisplayName));
                     System.Windows.MessageBox.Show(err.Message);
                 }
-                OutputMessage.InfoMessage(this, String.Format(Lang.CopyCompleted, DisplayName));
             }, false));
             this.MenuItems.Add(new MenuItemBase(Lang.DeleteTheChannel, () =>
             {
@@ -157,6 +155,7 @@ namespace ElvaTia.Extends.Iot01
                         ReleaseProtocolModelSelecteds[0].DeleteCommand.Execute(null);
                     }                  
                     ReleaseProtocolItem.DeleteReleaseProtocolChild(this);
+                    OutputMessage.InfoMessage(this, String.Format(Lang.DeleteCompleted, DisplayName));
                 }
                 catch (Exception err)
                 {
@@ -164,7 +163,6 @@ namespace ElvaTia.Extends.Iot01
 
                     System.Windows.MessageBox.Show(err.Message);
                 }
-                OutputMessage.InfoMessage(this, String.Format(Lang.DeleteCompleted, DisplayName));
             }, false));
             this.MenuItems.Add(new MenuItemBase(Lang.Rename, () =>
             {
@@ -229,8 +227,8 @@ namespace ElvaTia.Extends.Iot01
         public void SetRelaseCommands(List<ReleaseCommand> relaseCommands)
         {
             // Restoring replaces the whole selection. Saved commands are processed in order, and
-            // for each one every available template whose CommandType equals int.Parse of the
-            // saved type adds a new selected command.
+            // for each one the first available template whose CommandType equals int.Parse of the
+            // saved type adds a new selected command; a saved type with no template is skipped.
             ReleaseProtocolModelSelecteds.Clear();
             for (int i = 0; i < relaseCommands.Count; i++)
             {
@@ -247,12 +245,9 @@ namespace ElvaTia.Extends.Iot01
                         // template's parameter list throws.
                         for (int t = 0; t < relaseCommands[i].Parameters[0].Count(); t++)
                         {
-                            // Index i assumes exactly one template matched each earlier saved
-                            // command. Without that, the indexes stop lining up with
-                            // relaseCommands.
-                            ReleaseProtocolModelSelecteds[i].ParameterRefModels[t].Value = relaseCommands[i].Parameters[0][t];
+                            newselected.ParameterRefModels[t].Value = relaseCommands[i].Parameters[0][t];
                         }
-                        ReleaseProtocolModelSelecteds[i].ReleaseCommand.CommandType = relaseCommands[i].CommandType;
+                        newselected.ReleaseCommand.CommandType = relaseCommands[i].CommandType;
                         // Each saved collection id is linked to the first collection command with
                         // that CommandId, searching channel by channel. Ids with no match are
                         // skipped without notice.
@@ -267,13 +262,14 @@ namespace ElvaTia.Extends.Iot01
                                 {
                                     if (cId == ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected[n].CollectionCommand.CommandId)
                                     {
-                                        ReleaseProtocolModelSelecteds[i].RelateCollectionCommandList.Add(new RelateCollectionCommand(ReleaseProtocolModelSelecteds[i], ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected[n]));
+                                        newselected.RelateCollectionCommandList.Add(new RelateCollectionCommand(newselected, ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected[n]));
                                         find = false;
                                     }
                                 }
                             }
 
                         }
+                        break;
                     }
                 }
             }
@@ -355,10 +351,14 @@ namespace ElvaTia.Extends.Iot01
         {
             get
             {
-                // Each read of this property returns a new RelayCommand. Removing the item from
-                // the channel's list is all it does.
+                // Each read of this property returns a new RelayCommand. The item's links are
+                // removed first, so none stays subscribed to a collection command's delete event.
                 return new RelayCommand(() =>
                 {
+                    foreach (RelateCollectionCommand relate in RelateCollectionCommandList.ToList())
+                    {
+                        relate.DeleteRelateCommand.Execute(null);
+                    }
                     _releaseProtocolChild.ReleaseProtocolModelSelecteds.Remove(this);
                 }, false);
             }
