@@ -24,17 +24,15 @@ namespace ElvaTia.Extends.Iot01
         public string DeviceRemarks
         {
             get { return deviceRemarks; }
-            // The remark is kept in the project display name as "name(remark)". The old remark and
-            // the parentheses are stripped first, so repeated edits do not stack suffixes.
+            // The remark is kept in the project display name as "name(remark)". The old
+            // "(remark)" suffix is stripped first, so repeated edits do not stack suffixes.
             set
             {
-                var name = iot01.DisplayName.Replace("(", "");
-                name = name.Replace(")", "");
-                if (deviceRemarks != null & deviceRemarks != "")
+                var name = iot01.DisplayName;
+                if (deviceRemarks != null & deviceRemarks != "" && name.EndsWith("(" + deviceRemarks + ")"))
                 {
-                    // This removes every occurrence of the old remark, including any that also
-                    // appear inside the base name.
-                    name = name.Replace(deviceRemarks, "");
+                    // Only the suffix is removed; the base name keeps its own text.
+                    name = name.Substring(0, name.Length - deviceRemarks.Length - 2);
                 }
                 deviceRemarks = value;
                 iot01.DisplayName = (deviceRemarks != "") ? name + "(" + deviceRemarks + ")" : name;
