@@ -260,6 +260,7 @@ namespace ElvaTia.Extends.Iot01
             this.Children.Clear();
             CollectionProtocolChildren.Clear();
             ResetAvaliableIdList();
+            ApplayCommandList.Clear();
             if (collectionProtocols != null && collectionProtocols.Count > 0)
             {
                 for (int i = 0; i < collectionProtocols.Count; i++)
@@ -307,6 +308,16 @@ namespace ElvaTia.Extends.Iot01
                             RaisePropertyChanged(nameof(CommandCount));
                         };
                 }
+                // Channels are added after this runs, so each new channel's command list is hooked
+                // as it arrives.
+                _collectionProtocolItem.CollectionProtocolChildren.CollectionChanged += (s, e) =>
+                {
+                    foreach (CollectionProtocolChild item in e.NewItems ?? new CollectionProtocolChild[0])
+                    {
+                        item.CollectionCommandModelsSelected.CollectionChanged += (s2, e2) => RaisePropertyChanged(nameof(CommandCount));
+                    }
+                    RaisePropertyChanged(nameof(CommandCount));
+                };
             }
 
             /// <summary>

@@ -62,8 +62,9 @@ namespace ElvaTia.Extends.Iot01
                     RaisePropertyChanged("SelectedDeviceConfig");
                     RaisePropertyChanged("CanCreate");
                     // Choosing a profile replaces the typed name with the device name; a null
-                    // selection throws here.
-                    this.DisplayName = this._deviceConfig.DeviceName;
+                    // selection keeps the typed name.
+                    if (this._deviceConfig != null)
+                        this.DisplayName = this._deviceConfig.DeviceName;
                 }
             }
         }

@@ -196,8 +196,8 @@ namespace ElvaTia.Extends.Iot01
         {
             private ReleaseProtocolItem _releaseProtocolItem;
             /// <summary>
-            /// Handlers are attached only to children that exist when this is built. At that point
-            /// the child list is empty, so CommandCount is not refreshed by later command changes.
+            /// Hooks the command list of each channel, those that exist when this is built and those
+            /// added later, so CommandCount is refreshed by every command change.
             /// </summary>
             public ReleaseProtocolItemProperties(ReleaseProtocolItem releaseProtocolItem)
             {
@@ -206,6 +206,14 @@ namespace ElvaTia.Extends.Iot01
                 {
                     item.ReleaseProtocolModelSelecteds.CollectionChanged += ReleaseProtocolModelSelecteds_CollectionChanged;
                 }
+                _releaseProtocolItem.ReleaseProtocolChildren.CollectionChanged += (s, e) =>
+                {
+                    foreach (ReleaseProtocolChild item in e.NewItems ?? new ReleaseProtocolChild[0])
+                    {
+                        item.ReleaseProtocolModelSelecteds.CollectionChanged += ReleaseProtocolModelSelecteds_CollectionChanged;
+                    }
+                    ReleaseProtocolModelSelecteds_CollectionChanged(s, e);
+                };
             }
 
             private void ReleaseProtocolModelSelecteds_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)

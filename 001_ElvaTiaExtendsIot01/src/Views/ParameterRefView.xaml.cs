@@ -17,11 +17,12 @@ namespace ElvaTia.Extends.Iot01.Views
         }
 
         /// <summary>
-        /// The grid's own scroll viewer would swallow the wheel. A fresh MouseWheel raised on the
-        /// grid bubbles up to the enclosing scrolling parent.
+        /// The grid's own scroll viewer would swallow the wheel, so the original is marked handled.
+        /// A fresh MouseWheel raised on the grid bubbles up to the enclosing scrolling parent.
         /// </summary>
         void DataGrid_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
+            e.Handled = true;
             MouseWheelEventArgs eventArg = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
             eventArg.RoutedEvent = MouseWheelEvent;
             eventArg.Source = sender;

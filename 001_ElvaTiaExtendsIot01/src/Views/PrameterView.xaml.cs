@@ -45,11 +45,12 @@ namespace ElvaTia.Extends.Iot01.Views
         }
 
         /// <summary>
-        /// The wheel is re-raised as a bubbling MouseWheel on the grid, so the page scrolls instead
-        /// of the grid's inner scroll viewer.
+        /// The wheel is marked handled and re-raised as a bubbling MouseWheel on the grid, so the
+        /// page scrolls instead of the grid's inner scroll viewer.
         /// </summary>
         void DataGrid_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
+            e.Handled = true;
             MouseWheelEventArgs eventArg = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
             eventArg.RoutedEvent = MouseWheelEvent;
             eventArg.Source = sender;
@@ -61,13 +62,14 @@ namespace ElvaTia.Extends.Iot01.Views
         }
 
       /// <summary>
-      /// The event is raised on the element itself, so it bubbles outward and never reaches that
-      /// element's inner scroll viewer.
+      /// The original event is marked handled and a new one is raised on the element itself, so
+      /// it bubbles outward and never reaches that element's inner scroll viewer.
       /// </summary>
       public void UseTheScrollViewerScrolling(FrameworkElement fElement)
       {
         fElement.PreviewMouseWheel += (sender, e) =>
         {
+          e.Handled = true;
           MouseWheelEventArgs eventArg = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
           eventArg.RoutedEvent = UIElement.MouseWheelEvent;
           eventArg.Source = sender;

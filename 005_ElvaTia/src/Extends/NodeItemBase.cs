@@ -66,11 +66,10 @@ namespace ElvaTia.Extends
                 {
                     throw new Exception("The name can't be empty!");
                 }
-                // The comparison uses the trimmed text, but the untrimmed value is stored, so " A"
-                // still replaces "A".
+                // The trimmed text is compared and stored.
                 if (_displayName == temp)
                     return;
-                Set<String>("DisplayName", ref _displayName, value);
+                Set<String>("DisplayName", ref _displayName, temp);
             }
         }
         private bool _isSelect;
