@@ -67,18 +67,24 @@ namespace VelveFen
             // the callers' try/catch only sees what fails before the first await.
             Task task = Task.Factory.StartNew(() =>
             {
-                if (SerialPorts.Count == 0)
+                // The lock lets one worker at a time, of any control, see the collection empty and
+                // fill it; the others wait here until it is full, so none fills it twice or reads it
+                // while entries are being added.
+                lock (SerialPorts)
                 {
-                    // The collection is bound to the ComboBox, so it is filled on the UI thread.
-                    // Wait holds the worker until entries COM1 to COM255 exist.
-                    CmbCom.Dispatcher.BeginInvoke(new Action(() =>
+                    if (SerialPorts.Count == 0)
                     {
-                        for (int i = 1; i < 256; i++)
+                        // The collection is bound to the ComboBox, so it is filled on the UI thread.
+                        // Wait holds the worker until entries COM1 to COM255 exist.
+                        CmbCom.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            SerialPorts.Add(new SerialPortItem() { PortFullName = "Exist", PortName = "COM" + i });
-                        }
-                    })).Wait();
+                            for (int i = 1; i < 256; i++)
+                            {
+                                SerialPorts.Add(new SerialPortItem() { PortFullName = "Exist", PortName = "COM" + i });
+                            }
+                        })).Wait();
 
+                    }
                 }
                 if (_lastPorts != null)
                 {
