@@ -116,7 +116,7 @@ namespace VelveFen
                         }
                         else
                         {
-                            item.PortFullName = "Exit";
+                            item.PortFullName = "Exist";
                         }
                         item.IsExist = true;
                     }
