@@ -215,7 +215,6 @@ namespace JaltaRix.ViewModel
                         // A failure here shows the exception text and keeps the rows already
                         // listed.
                         StatuMessage = e.ToString();
-                        _client.Close();
                         return;
                     }
                 }
@@ -229,13 +228,16 @@ namespace JaltaRix.ViewModel
                 {
                     StatuMessage = Strings.SearchNoDevice;
                 }
-
-                _client.Close();
             }
             catch (Exception e)
             {
                 StatuMessage = e.ToString();
                 return;
+            }
+            finally
+            {
+                // Every way out, a failed send or receive included, closes the socket.
+                _client?.Close();
             }
 
 
