@@ -335,13 +335,16 @@ namespace JaltaRix.ViewModel
                 {
                     _scanModuleViewModel.StatuMessage = Strings.LightFail;
                 }
-                _client.Close();
             }
             catch (Exception e)
             {
                 // Socket, parse or CRC errors end up in the status text instead of propagating to
                 // the UI.
                 _scanModuleViewModel.StatuMessage = e.ToString();
+            }
+            finally
+            {
+                _client?.Close();
             }
         }
         private void OnConfigNetCommand()
@@ -398,11 +401,14 @@ namespace JaltaRix.ViewModel
                 {
                     _scanModuleViewModel.StatuMessage = Strings.ConfigNetFail;
                 }
-                _client.Close();
             }
             catch (Exception e)
             {
                 _scanModuleViewModel.StatuMessage = e.ToString();
+            }
+            finally
+            {
+                _client?.Close();
             }
         }
     }
