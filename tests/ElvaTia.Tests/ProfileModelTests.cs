@@ -49,6 +49,17 @@ namespace ElvaTia.Tests
             Assert.Equal(new[] { 9600u, 115200u }, kept.Select(m => m.Content));
         }
 
+        [Theory]
+        [InlineData("Unsigned32", 1, false, false, "9600", "80250000", "9600")]
+        [InlineData("Unsigned8", 4, true, true, "192.168.1.10", "C0A8010A", "192.168.1.10")]
+        public void TextIsWrittenToBytesAndReadBack(string dataType, int length, bool ip, bool bigEndian, string text, string hex, string back)
+        {
+            var field = new ProfileRefModel(new Ref { DataType = dataType, Length = length, Is_IP_Address = ip }, bigEndian, new GetwayProfile(), 0);
+            field.DatasText = text;
+            Assert.Equal(hex, Convert.ToHexString(field.Datas));
+            Assert.Equal(back, field.DatasText);
+        }
+
         [Fact]
         public void GlobalConfigShipsWithTheProfileService()
         {

@@ -36,6 +36,14 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
             profile = _getwayProfile;
             IsBigEndian = BigEndian;
             _itemRef = itemRef;
+            // The size of one value of DataType times Length; every Datas assignment must match it.
+            BytedatasLength = Length * (DataType switch
+            {
+                RecordDataRefTypeEnum.Integer16 or RecordDataRefTypeEnum.Unsigned16 => 2,
+                RecordDataRefTypeEnum.Integer32 or RecordDataRefTypeEnum.Unsigned32 or RecordDataRefTypeEnum.Float32 => 4,
+                RecordDataRefTypeEnum.Integer64 or RecordDataRefTypeEnum.Unsigned64 or RecordDataRefTypeEnum.Float64 => 8,
+                _ => 1
+            });
             _allowValuesRange = new List<AllowValueObj>();
 
             if (!string.IsNullOrEmpty(AllowedValues?.Trim(' ')))
