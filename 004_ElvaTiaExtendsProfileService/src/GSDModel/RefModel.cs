@@ -364,14 +364,14 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                     case RecordDataRefTypeEnum.Float64:
                         return BitConverter.ToDouble(tdata, 0).ToString();
                     case RecordDataRefTypeEnum.VisibleString:
-                        // For big-endian fields tdata has already been reversed. Reversing it
-                        // again restores the stored order, so the text reads back the way it was
-                        // written, with the trailing zero padding trimmed.
+                        // For big-endian fields tdata has already been reversed back to the order
+                        // the setter wrote, so the text reads back the way it was written, with the
+                        // trailing zero padding trimmed.
                         return !IsBigEndian ? System.Text.Encoding.ASCII.GetString(tdata.ToArray()).TrimEnd('\0') :
-                            System.Text.Encoding.ASCII.GetString(tdata.Reverse().ToArray()).TrimEnd('\0');
+                            System.Text.Encoding.ASCII.GetString(tdata.ToArray()).TrimEnd('\0');
                     case RecordDataRefTypeEnum.VisibleStringUnicode:
                         return !IsBigEndian ? System.Text.Encoding.Unicode.GetString(tdata.ToArray()).TrimEnd('\0') :
-                            System.Text.Encoding.Unicode.GetString(tdata.Reverse().ToArray()).TrimEnd('\0');
+                            System.Text.Encoding.Unicode.GetString(tdata.ToArray()).TrimEnd('\0');
                 }
             }
             // This is reached only for a DataType not handled by the switch.
