@@ -36,7 +36,8 @@ namespace ElvaTia.Tests
 
         [Theory]
         [InlineData("Unsigned8", 1, "", false, "200", "C8", "200")]
-        [InlineData("Integer8", 1, "", true, "200", "C8", "200")]
+        [InlineData("Integer8", 1, "", true, "-56", "C8", "-56")]
+        [InlineData("BitArea", 1, "", false, "200", "C8", "200")]
         [InlineData("Integer16", 1, "", false, "-2", "FEFF", "-2")]
         [InlineData("Integer16", 1, "", true, "-2", "FFFE", "-2")]
         [InlineData("Unsigned64", 1, "", true, "258", "0000000000000102", "258")]

@@ -52,6 +52,8 @@ namespace ElvaTia.Tests
         [Theory]
         [InlineData("Unsigned32", 1, false, false, "9600", "80250000", "9600")]
         [InlineData("Unsigned8", 4, true, true, "192.168.1.10", "C0A8010A", "192.168.1.10")]
+        [InlineData("Integer8", 1, false, true, "-56", "C8", "-56")]
+        [InlineData("BitArea", 1, false, false, "200", "C8", "200")]
         [InlineData("VisibleString", 4, false, true, "ab", "00006261", "ab")]
         [InlineData("VisibleStringUnicode", 4, false, true, "a", "00000061", "a")]
         public void TextIsWrittenToBytesAndReadBack(string dataType, int length, bool ip, bool bigEndian, string text, string hex, string back)

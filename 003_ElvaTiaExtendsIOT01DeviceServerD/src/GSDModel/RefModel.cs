@@ -183,7 +183,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
             switch (DataType)
             {
                 case RecordDataRefTypeEnum.Integer8:
-                    Value = Byte.Parse(value);
+                    Value = SByte.Parse(value);
                     break;
                 case RecordDataRefTypeEnum.Integer16:
                     Value = Int16.Parse(value);
@@ -440,9 +440,8 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                 }
                 switch (DataType)
                 {
-                    case RecordDataRefTypeEnum.BitArea:
                     case RecordDataRefTypeEnum.Integer8:
-                        value = bbuff[0].ToString(format);
+                        value = ((sbyte)bbuff[0]).ToString(format);
                         break;
                     case RecordDataRefTypeEnum.Integer16:
                         value = BitConverter.ToInt16(bbuff, 0).ToString(format);
@@ -453,6 +452,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                     case RecordDataRefTypeEnum.Integer64:
                         value = BitConverter.ToInt64(bbuff, 0).ToString(format);
                         break;
+                    case RecordDataRefTypeEnum.BitArea:
                     case RecordDataRefTypeEnum.Unsigned8:
                         value = bbuff[0].ToString(format);
                         break;

@@ -243,9 +243,9 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                             var allowValuesStr = string.Join(",", _allowValues) + "," + string.Join(",", _allowValuesRange.Select(m => $"({m.SValue.ToString()}-{m.LValue.ToString()})"));
                             throw new Exception(string.Format(ResourceStringInfo.DataExceedingLimit, allowValuesStr));
                         }
-                        // The parsed value is a byte for all three types, so only the first byte
+                        // The parsed byte or sbyte is stored as its byte, so only the first byte
                         // of the field is set and the rest stay zero.
-                        var temDatas8 = new byte[] { value8 };
+                        var temDatas8 = new byte[] { (byte)value8 };
                         for (int i = 0; i < newdata.Length; i++)
                         {
                             if (i < temDatas8.Length)
@@ -338,10 +338,9 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                 }
                 switch (DataType)
                 {
-                    case RecordDataRefTypeEnum.BitArea:
                     case RecordDataRefTypeEnum.Integer8:
-                        // The stored byte is read as signed here. So 200 is shown as -56 in
-                        // decimal and as C8 in hex.
+                        // The stored byte is read as signed, as the setter parses it. So C8 is
+                        // shown as -56 in decimal and as C8 in hex.
                         sbyte value8 = (sbyte)tdata[0];
                         return value8.ToString(formatStr);
                     case RecordDataRefTypeEnum.Integer16:
@@ -350,6 +349,7 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                         return BitConverter.ToInt32(tdata, 0).ToString(formatStr);
                     case RecordDataRefTypeEnum.Integer64:
                         return BitConverter.ToInt64(tdata, 0).ToString(formatStr);
+                    case RecordDataRefTypeEnum.BitArea:
                     case RecordDataRefTypeEnum.Unsigned8:
                         var valueu8 = tdata[0];
                         return valueu8.ToString(formatStr);
@@ -389,9 +389,11 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
             switch (DataType)
             {
                 case RecordDataRefTypeEnum.BitArea:
-                case RecordDataRefTypeEnum.Integer8:
                 case RecordDataRefTypeEnum.Unsigned8:
                     returnValue = Byte.Parse(value);
+                    break;
+                case RecordDataRefTypeEnum.Integer8:
+                    returnValue = SByte.Parse(value);
                     break;
                 case RecordDataRefTypeEnum.Integer16:
                     returnValue = Int16.Parse(value);
