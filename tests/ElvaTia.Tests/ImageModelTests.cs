@@ -135,8 +135,10 @@ namespace ElvaTia.Tests
             }
             Assert.Equal(new byte[] { 0, 5 }, upload.upCollectionCommandDatas[1].CommandIndex);
 
-            var back = new CollectprotocolModel(profile, upload.DeviceParaData[0], device).GetCollectionProtocolStringData(upload);
+            var uploaded = new CollectprotocolModel(profile, upload.DeviceParaData[0], device);
+            var back = uploaded.GetCollectionProtocolStringData(upload);
             Assert.Equal(Json(expected), Json(back));
+            Assert.Equal(new byte[] { 0, 5 }, uploaded.GetCommandS[1].GeIndexIDBytes());
         }
 
         [Fact]

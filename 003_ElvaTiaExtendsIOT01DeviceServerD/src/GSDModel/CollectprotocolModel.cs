@@ -3,6 +3,7 @@ using ElvaTia.Extends.Iot01.Device;
 using ElvaTia.Extends.ProfileService;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
 {
@@ -97,7 +98,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                 {
 
                     CollectCommandMode collectCommandMode = new CollectCommandMode(Profile,
-                       item, IsBigEndian,BitConverter.ToUInt16( Datas.CommandIndex,0));
+                       item, IsBigEndian,BitConverter.ToUInt16(IsBigEndian ? Datas.CommandIndex.Reverse().ToArray() : Datas.CommandIndex,0));
 
                     ElvaTia.Extends.Iot01.Device.CollectionCommand a1 =
                     collectCommandMode.SetRefModelsValueBytes(Datas);
