@@ -89,9 +89,9 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                 try
                 {
                     // Parse failures of single values are rethrown with the field text attached.
-                    // Every token without "..", including an empty token from doubled spaces, goes
-                    // through the parser.
-                    _allowValues = AllowedValues.Split(' ').Where((s) => !s.Contains("..")).Select((s) => GetDynamicValueFromString(s)).ToArray();
+                    // Every token without ".." goes through the parser; empty tokens from doubled
+                    // or trailing spaces are skipped.
+                    _allowValues = AllowedValues.Split(' ', StringSplitOptions.RemoveEmptyEntries).Where((s) => !s.Contains("..")).Select((s) => GetDynamicValueFromString(s)).ToArray();
                 }
                 catch (Exception ex)
                 {

@@ -86,10 +86,10 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
 
                 try
                 {
-                    // Every token without ".." is parsed with the same type as DataType. Two
-                    // adjacent spaces give an empty token, which Parse rejects. The failure is
+                    // Every token without ".." is parsed with the same type as DataType. Empty
+                    // tokens from doubled or trailing spaces are skipped. A parse failure is
                     // rethrown with the parameter text added.
-                    _allowValues = AllowedValues.Split(' ').Where(s => !s.Contains("..")).Select(s => GetDynamicValueFromString(s)).ToArray();
+                    _allowValues = AllowedValues.Split(' ', StringSplitOptions.RemoveEmptyEntries).Where(s => !s.Contains("..")).Select(s => GetDynamicValueFromString(s)).ToArray();
                 }
                 catch (Exception ex)
                 {
