@@ -36,7 +36,8 @@ namespace ElvaTia.Tests
 
         [Theory]
         [InlineData("Unsigned8", 1, "", false, "200", "C8", "200")]
-        [InlineData("Integer8", 1, "", true, "200", "C8", "200")]
+        [InlineData("Integer8", 1, "", true, "-56", "C8", "-56")]
+        [InlineData("BitArea", 1, "", false, "200", "C8", "200")]
         [InlineData("Integer16", 1, "", false, "-2", "FEFF", "-2")]
         [InlineData("Integer16", 1, "", true, "-2", "FFFE", "-2")]
         [InlineData("Unsigned64", 1, "", true, "258", "0000000000000102", "258")]
@@ -134,8 +135,10 @@ namespace ElvaTia.Tests
             }
             Assert.Equal(new byte[] { 0, 5 }, upload.upCollectionCommandDatas[1].CommandIndex);
 
-            var back = new CollectprotocolModel(profile, upload.DeviceParaData[0], device).GetCollectionProtocolStringData(upload);
+            var uploaded = new CollectprotocolModel(profile, upload.DeviceParaData[0], device);
+            var back = uploaded.GetCollectionProtocolStringData(upload);
             Assert.Equal(Json(expected), Json(back));
+            Assert.Equal(new byte[] { 0, 5 }, uploaded.GetCommandS[1].GeIndexIDBytes());
         }
 
         [Fact]

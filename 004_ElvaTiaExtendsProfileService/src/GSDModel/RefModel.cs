@@ -36,6 +36,14 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
             profile = _getwayProfile;
             IsBigEndian = BigEndian;
             _itemRef = itemRef;
+            // The size of one value of DataType times Length; every Datas assignment must match it.
+            BytedatasLength = Length * (DataType switch
+            {
+                RecordDataRefTypeEnum.Integer16 or RecordDataRefTypeEnum.Unsigned16 => 2,
+                RecordDataRefTypeEnum.Integer32 or RecordDataRefTypeEnum.Unsigned32 or RecordDataRefTypeEnum.Float32 => 4,
+                RecordDataRefTypeEnum.Integer64 or RecordDataRefTypeEnum.Unsigned64 or RecordDataRefTypeEnum.Float64 => 8,
+                _ => 1
+            });
             _allowValuesRange = new List<AllowValueObj>();
 
             if (!string.IsNullOrEmpty(AllowedValues?.Trim(' ')))
@@ -78,10 +86,10 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
 
                 try
                 {
-                    // Every token without ".." is parsed with the same type as DataType. Two
-                    // adjacent spaces give an empty token, which Parse rejects. The failure is
+                    // Every token without ".." is parsed with the same type as DataType. Empty
+                    // tokens from doubled or trailing spaces are skipped. A parse failure is
                     // rethrown with the parameter text added.
-                    _allowValues = AllowedValues.Split(' ').Where(s => !s.Contains("..")).Select(s => GetDynamicValueFromString(s)).ToArray();
+                    _allowValues = AllowedValues.Split(' ', StringSplitOptions.RemoveEmptyEntries).Where(s => !s.Contains("..")).Select(s => GetDynamicValueFromString(s)).ToArray();
                 }
                 catch (Exception ex)
                 {
@@ -235,9 +243,9 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                             var allowValuesStr = string.Join(",", _allowValues) + "," + string.Join(",", _allowValuesRange.Select(m => $"({m.SValue.ToString()}-{m.LValue.ToString()})"));
                             throw new Exception(string.Format(ResourceStringInfo.DataExceedingLimit, allowValuesStr));
                         }
-                        // The parsed value is a byte for all three types, so only the first byte
+                        // The parsed byte or sbyte is stored as its byte, so only the first byte
                         // of the field is set and the rest stay zero.
-                        var temDatas8 = new byte[] { value8 };
+                        var temDatas8 = new byte[] { (byte)value8 };
                         for (int i = 0; i < newdata.Length; i++)
                         {
                             if (i < temDatas8.Length)
@@ -330,10 +338,9 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                 }
                 switch (DataType)
                 {
-                    case RecordDataRefTypeEnum.BitArea:
                     case RecordDataRefTypeEnum.Integer8:
-                        // The stored byte is read as signed here. So 200 is shown as -56 in
-                        // decimal and as C8 in hex.
+                        // The stored byte is read as signed, as the setter parses it. So C8 is
+                        // shown as -56 in decimal and as C8 in hex.
                         sbyte value8 = (sbyte)tdata[0];
                         return value8.ToString(formatStr);
                     case RecordDataRefTypeEnum.Integer16:
@@ -342,6 +349,7 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                         return BitConverter.ToInt32(tdata, 0).ToString(formatStr);
                     case RecordDataRefTypeEnum.Integer64:
                         return BitConverter.ToInt64(tdata, 0).ToString(formatStr);
+                    case RecordDataRefTypeEnum.BitArea:
                     case RecordDataRefTypeEnum.Unsigned8:
                         var valueu8 = tdata[0];
                         return valueu8.ToString(formatStr);
@@ -356,14 +364,14 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                     case RecordDataRefTypeEnum.Float64:
                         return BitConverter.ToDouble(tdata, 0).ToString();
                     case RecordDataRefTypeEnum.VisibleString:
-                        // For big-endian fields tdata has already been reversed. Reversing it
-                        // again restores the stored order, so the text reads back the way it was
-                        // written, with the trailing zero padding trimmed.
+                        // For big-endian fields tdata has already been reversed back to the order
+                        // the setter wrote, so the text reads back the way it was written, with the
+                        // trailing zero padding trimmed.
                         return !IsBigEndian ? System.Text.Encoding.ASCII.GetString(tdata.ToArray()).TrimEnd('\0') :
-                            System.Text.Encoding.ASCII.GetString(tdata.Reverse().ToArray()).TrimEnd('\0');
+                            System.Text.Encoding.ASCII.GetString(tdata.ToArray()).TrimEnd('\0');
                     case RecordDataRefTypeEnum.VisibleStringUnicode:
                         return !IsBigEndian ? System.Text.Encoding.Unicode.GetString(tdata.ToArray()).TrimEnd('\0') :
-                            System.Text.Encoding.Unicode.GetString(tdata.Reverse().ToArray()).TrimEnd('\0');
+                            System.Text.Encoding.Unicode.GetString(tdata.ToArray()).TrimEnd('\0');
                 }
             }
             // This is reached only for a DataType not handled by the switch.
@@ -381,9 +389,11 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
             switch (DataType)
             {
                 case RecordDataRefTypeEnum.BitArea:
-                case RecordDataRefTypeEnum.Integer8:
                 case RecordDataRefTypeEnum.Unsigned8:
                     returnValue = Byte.Parse(value);
+                    break;
+                case RecordDataRefTypeEnum.Integer8:
+                    returnValue = SByte.Parse(value);
                     break;
                 case RecordDataRefTypeEnum.Integer16:
                     returnValue = Int16.Parse(value);
