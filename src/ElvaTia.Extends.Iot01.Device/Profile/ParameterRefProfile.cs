@@ -3,12 +3,12 @@ using System.Collections.Generic;
 namespace ElvaTia.Extends.Iot01.Device.Profile
 {
     //参数项描述
+    /// <summary>
+    /// Changeable and Visible default to true. Every other member defaults to false, 0 or null,
+    /// so AssignList may be null.
+    /// </summary>
     public class ParameterRefProfile
     {
-        /// <summary>
-        /// Changeable and Visible default to true. Every other member defaults to false, 0 or null,
-        /// so AssignList may be null.
-        /// </summary>
         public string Name { get; set; }
         public bool IsIPAddress { get; set; }
         public bool IsMACAddress { get; set; }

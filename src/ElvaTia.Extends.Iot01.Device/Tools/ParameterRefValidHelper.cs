@@ -28,11 +28,11 @@ namespace ElvaTia.Extends.Iot01.Device.Tools
             // FormatException, and a value out of range throws OverflowException.
             switch (parameterRef.DataType)
             {
-                // Integer8 is checked as sbyte, so "-1" passes and "200" fails.
                 case ParameterRefType.BitArea:
                 case ParameterRefType.Unsigned8:
                     byte.Parse(value);
                     break;
+                // Integer8 is checked as sbyte, so "-1" passes and "200" fails.
                 case ParameterRefType.Integer8:
                     sbyte.Parse(value);
                     break;
