@@ -43,7 +43,7 @@ namespace ElvaTia.Model
         string SelectIcon { get; set; }
 
         /// <summary>
-        /// Not documented like the other members; NodeItemBase leaves it null unless set.
+        /// Optional template address; NodeItemBase leaves it null unless set.
         /// </summary>
         Uri TemplateUri { get; set; }
         /// <summary>
