@@ -11,16 +11,16 @@ namespace VelveFen
     {
         public string PortName { get; set; }
 
-        private bool _isExit;
+        private bool _isExist;
         public bool IsExist
         {
             get
             {
-                return _isExit;
+                return _isExist;
             }
             set
             {
-                _isExit = value;
+                _isExist = value;
                 OnPropertyChanged("IsExist");
             }
         }
