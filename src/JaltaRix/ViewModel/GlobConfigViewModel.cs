@@ -144,7 +144,7 @@ namespace JaltaRix.ViewModel
         {
             get => new RelayCommand(() =>
             {
-                bool isOnValue = false;
+                bool isSaved = false;
                 if (AppGSDPath != appGSDPathOld)
                 {
                     // A file chosen outside the GSD folder is copied into it under its own name,
@@ -162,7 +162,7 @@ namespace JaltaRix.ViewModel
                         docTemp.Root.Element("GsdName").Value = Path.GetFileName(AppGSDPath);
                         docTemp.Save($"Config\\GlobalConfig.xml");
 
-                        isOnValue = true;
+                        isSaved = true;
                     }
                     catch
                     {
@@ -187,7 +187,7 @@ namespace JaltaRix.ViewModel
                     {
                         docTemp.Save($"Config\\GlobalConfig.xml");
 
-                        isOnValue = true;
+                        isSaved = true;
                     }
                     catch
                     {
@@ -195,7 +195,7 @@ namespace JaltaRix.ViewModel
                     }
                 }
 
-                if (isOnValue == true)
+                if (isSaved)
                 {
                     // Starts a new instance by fixed file name from the program folder, then shuts
                     // this one down.
