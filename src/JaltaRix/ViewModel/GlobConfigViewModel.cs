@@ -16,7 +16,7 @@ namespace JaltaRix.ViewModel
     public class GlobConfigViewModel : ViewModelBase
     {
         private string appGSDName = "";
-        private XDocument docTemp;
+        private XDocument configDoc;
         private bool? dialogResult;
 
         private string appLanguage = "";
@@ -35,10 +35,10 @@ namespace JaltaRix.ViewModel
         {
             if (File.Exists($"Config\\GlobalConfig.xml"))
             {
-                docTemp = XDocument.Load($"Config\\GlobalConfig.xml");
+                configDoc = XDocument.Load($"Config\\GlobalConfig.xml");
 
                 // Only "en-US" maps to English; any other stored value shows as Chinese.
-                if (docTemp.Root.Element("language").Value == "en-US")
+                if (configDoc.Root.Element("language").Value == "en-US")
                 {
                     appLanguageOld = Strings.English;
                 }
@@ -51,7 +51,7 @@ namespace JaltaRix.ViewModel
                 AppLanguage = appLanguageOld;
 
 
-                appGSDName = docTemp.Root.Element("GsdName").Value;
+                appGSDName = configDoc.Root.Element("GsdName").Value;
 
 
                 // Only the file name is stored, so the file must sit in the GSD folder beside the
@@ -159,8 +159,8 @@ namespace JaltaRix.ViewModel
                             File.Copy(AppGSDPath, filePath, true);
                         }
 
-                        docTemp.Root.Element("GsdName").Value = Path.GetFileName(AppGSDPath);
-                        docTemp.Save($"Config\\GlobalConfig.xml");
+                        configDoc.Root.Element("GsdName").Value = Path.GetFileName(AppGSDPath);
+                        configDoc.Save($"Config\\GlobalConfig.xml");
 
                         isSaved = true;
                     }
@@ -175,17 +175,17 @@ namespace JaltaRix.ViewModel
                 {
                     if (AppLanguage == Strings.English)
                     {
-                        docTemp.Root.Element("language").Value = "en-US";
+                        configDoc.Root.Element("language").Value = "en-US";
                     }
                     else
                     {
-                        docTemp.Root.Element("language").Value = "zh-CN";
+                        configDoc.Root.Element("language").Value = "zh-CN";
                     }
 
                     // Saves the whole document, so a GSD change made above is written again.
                     try
                     {
-                        docTemp.Save($"Config\\GlobalConfig.xml");
+                        configDoc.Save($"Config\\GlobalConfig.xml");
 
                         isSaved = true;
                     }
