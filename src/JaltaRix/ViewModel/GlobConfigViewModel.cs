@@ -33,9 +33,9 @@ namespace JaltaRix.ViewModel
         /// </summary>
         public GlobConfigViewModel()
         {
-            if (File.Exists($"Config\\GlobalConfig.xml"))
+            if (File.Exists("Config\\GlobalConfig.xml"))
             {
-                configDoc = XDocument.Load($"Config\\GlobalConfig.xml");
+                configDoc = XDocument.Load("Config\\GlobalConfig.xml");
 
                 // Only "en-US" maps to English; any other stored value shows as Chinese.
                 if (configDoc.Root.Element("language").Value == "en-US")
@@ -160,7 +160,7 @@ namespace JaltaRix.ViewModel
                         }
 
                         configDoc.Root.Element("GsdName").Value = Path.GetFileName(AppGSDPath);
-                        configDoc.Save($"Config\\GlobalConfig.xml");
+                        configDoc.Save("Config\\GlobalConfig.xml");
 
                         isSaved = true;
                     }
@@ -185,7 +185,7 @@ namespace JaltaRix.ViewModel
                     // Saves the whole document, so a GSD change made above is written again.
                     try
                     {
-                        configDoc.Save($"Config\\GlobalConfig.xml");
+                        configDoc.Save("Config\\GlobalConfig.xml");
 
                         isSaved = true;
                     }
@@ -248,7 +248,7 @@ namespace JaltaRix.ViewModel
         public void ChangeGSD()
         {
             System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
-            openFileDialog.Filter = $"odotld | *.odotld";
+            openFileDialog.Filter = "odotld | *.odotld";
             
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
