@@ -80,27 +80,26 @@ namespace JaltaRix.ViewModel
         {
             set
             {
-                byte[] temp = value;
                 // The frame must be exactly 73 bytes. Bytes 0-3 are a header, 4-70 carry the
                 // fields, and 71-72 hold the CRC.
-                if (temp.Length != 73) throw new Exception(string.Format(Strings.ErrDataLength, 73, value.Length));
+                if (value.Length != 73) throw new Exception(string.Format(Strings.ErrDataLength, 73, value.Length));
                 // The CRC is computed over bytes 0-70, everything except the two trailing CRC
                 // bytes, and must equal bytes 71-72. Otherwise the frame is rejected before any
                 // field is changed.
-                byte[] crc = CRCHelper.GetCRC(BytesToolsHelper.MyByteTakeSpecial(temp, 0, temp.Length - 2));
-                if (!BytesToolsHelper.ByteEquals(crc, BytesToolsHelper.MyByteTakeSpecial(temp, 71, 2))) throw new Exception(string.Format(Strings.CRCError, temp[71], temp[72], crc[0], crc[1]));
+                byte[] crc = CRCHelper.GetCRC(BytesToolsHelper.MyByteTakeSpecial(value, 0, value.Length - 2));
+                if (!BytesToolsHelper.ByteEquals(crc, BytesToolsHelper.MyByteTakeSpecial(value, 71, 2))) throw new Exception(string.Format(Strings.CRCError, value[71], value[72], crc[0], crc[1]));
                 // The field offsets run 4+32=36, +4=40, +4=44, +6=50, then five 4-byte addresses
                 // ending at 70. Byte 70 is not read here, so a layout change must shift every
                 // offset below.
-                DeviceName = BytesToolsHelper.MyByteTakeSpecial(temp, 4, 32);
-                HardWareVersion = BytesToolsHelper.MyByteTakeSpecial(temp, 36, 4);
-                SoftWareVersion = BytesToolsHelper.MyByteTakeSpecial(temp, 40, 4);
-                MAC = BytesToolsHelper.MyByteTakeSpecial(temp, 44, 6);
-                IP = BytesToolsHelper.MyByteTakeSpecial(temp, 50, 4);
-                Subnet = BytesToolsHelper.MyByteTakeSpecial(temp, 54, 4);
-                Getway = BytesToolsHelper.MyByteTakeSpecial(temp, 58, 4);
-                DNSServerIP = BytesToolsHelper.MyByteTakeSpecial(temp, 62, 4);
-                DNSServerIP_Spare = BytesToolsHelper.MyByteTakeSpecial(temp, 66, 4);
+                DeviceName = BytesToolsHelper.MyByteTakeSpecial(value, 4, 32);
+                HardWareVersion = BytesToolsHelper.MyByteTakeSpecial(value, 36, 4);
+                SoftWareVersion = BytesToolsHelper.MyByteTakeSpecial(value, 40, 4);
+                MAC = BytesToolsHelper.MyByteTakeSpecial(value, 44, 6);
+                IP = BytesToolsHelper.MyByteTakeSpecial(value, 50, 4);
+                Subnet = BytesToolsHelper.MyByteTakeSpecial(value, 54, 4);
+                Getway = BytesToolsHelper.MyByteTakeSpecial(value, 58, 4);
+                DNSServerIP = BytesToolsHelper.MyByteTakeSpecial(value, 62, 4);
+                DNSServerIP_Spare = BytesToolsHelper.MyByteTakeSpecial(value, 66, 4);
                 // Every decoded announcement resets DHCP to off, whatever the user had chosen
                 // before.
                 Enable_DHCP = false;
