@@ -173,27 +173,27 @@ namespace JaltaRix.ViewModel
 
                 }
 
-                int number = 0;
-                byte[] value = null;
+                int deviceCount = 0;
+                byte[] reply = null;
 
 
                 if (_client.Available > 0)
                 {
-                    value = _client.Receive(ref _endpoint);
+                    reply = _client.Receive(ref _endpoint);
                 }
 
                 // Each reply restarts a 0.5 s wait, and the scan ends after 0.5 s without data.
                 // For example, replies at 0.2 s and 0.4 s end the scan near 0.9 s.
-                while (value != null)
+                while (reply != null)
                 {
                     try
                     {
                         var newInfo = new ScanInfo(this);
-                        newInfo.Datas = value;
+                        newInfo.Datas = reply;
 
                         ScanInfos.Add(newInfo);
-                        number++;
-                        value = null;
+                        deviceCount++;
+                        reply = null;
 
                         //没数据，就等0.5秒，超时还没数据，就退出
 
@@ -207,7 +207,7 @@ namespace JaltaRix.ViewModel
 
                         if (_client.Available > 0)
                         {
-                            value = _client.Receive(ref _endpoint);
+                            reply = _client.Receive(ref _endpoint);
                         }
                     }
                     catch (Exception e)
@@ -220,9 +220,9 @@ namespace JaltaRix.ViewModel
                 }
 
 
-                if (number != 0)
+                if (deviceCount != 0)
                 {
-                    StatuMessage = string.Format(Strings.SearchFinish, number);
+                    StatuMessage = string.Format(Strings.SearchFinish, deviceCount);
                 }
                 else
                 {
