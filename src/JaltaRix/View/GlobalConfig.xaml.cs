@@ -18,7 +18,7 @@ namespace JaltaRix.View
         /// <summary>
         /// Every drag over the dialog shows as a copy; OnDrop decides which files are accepted.
         /// </summary>
-        private void TboxFilePath_PreviewDragOver(object sender, DragEventArgs e)
+        private void Grid_PreviewDragOver(object sender, DragEventArgs e)
         {
             e.Effects = DragDropEffects.Copy;
             e.Handled = true;
