@@ -16,7 +16,7 @@ namespace JaltaRix.ViewModel
     public class GlobConfigViewModel : ViewModelBase
     {
         private string appGSDName = "";
-        private XDocument docTemp;
+        private XDocument configDoc;
         private bool? dialogResult;
 
         private string appLanguage = "";
@@ -33,12 +33,12 @@ namespace JaltaRix.ViewModel
         /// </summary>
         public GlobConfigViewModel()
         {
-            if (File.Exists($"Config\\GlobalConfig.xml"))
+            if (File.Exists("Config\\GlobalConfig.xml"))
             {
-                docTemp = XDocument.Load($"Config\\GlobalConfig.xml");
+                configDoc = XDocument.Load("Config\\GlobalConfig.xml");
 
                 // Only "en-US" maps to English; any other stored value shows as Chinese.
-                if (docTemp.Root.Element("language").Value == "en-US")
+                if (configDoc.Root.Element("language").Value == "en-US")
                 {
                     appLanguageOld = Strings.English;
                 }
@@ -51,7 +51,7 @@ namespace JaltaRix.ViewModel
                 AppLanguage = appLanguageOld;
 
 
-                appGSDName = docTemp.Root.Element("GsdName").Value;
+                appGSDName = configDoc.Root.Element("GsdName").Value;
 
 
                 // Only the file name is stored, so the file must sit in the GSD folder beside the
@@ -144,7 +144,7 @@ namespace JaltaRix.ViewModel
         {
             get => new RelayCommand(() =>
             {
-                bool isOnValue = false;
+                bool isSaved = false;
                 if (AppGSDPath != appGSDPathOld)
                 {
                     // A file chosen outside the GSD folder is copied into it under its own name,
@@ -159,10 +159,10 @@ namespace JaltaRix.ViewModel
                             File.Copy(AppGSDPath, filePath, true);
                         }
 
-                        docTemp.Root.Element("GsdName").Value = Path.GetFileName(AppGSDPath);
-                        docTemp.Save($"Config\\GlobalConfig.xml");
+                        configDoc.Root.Element("GsdName").Value = Path.GetFileName(AppGSDPath);
+                        configDoc.Save("Config\\GlobalConfig.xml");
 
-                        isOnValue = true;
+                        isSaved = true;
                     }
                     catch
                     {
@@ -175,19 +175,19 @@ namespace JaltaRix.ViewModel
                 {
                     if (AppLanguage == Strings.English)
                     {
-                        docTemp.Root.Element("language").Value = "en-US";
+                        configDoc.Root.Element("language").Value = "en-US";
                     }
                     else
                     {
-                        docTemp.Root.Element("language").Value = "zh-CN";
+                        configDoc.Root.Element("language").Value = "zh-CN";
                     }
 
                     // Saves the whole document, so a GSD change made above is written again.
                     try
                     {
-                        docTemp.Save($"Config\\GlobalConfig.xml");
+                        configDoc.Save("Config\\GlobalConfig.xml");
 
-                        isOnValue = true;
+                        isSaved = true;
                     }
                     catch
                     {
@@ -195,7 +195,7 @@ namespace JaltaRix.ViewModel
                     }
                 }
 
-                if (isOnValue == true)
+                if (isSaved)
                 {
                     // Starts a new instance by fixed file name from the program folder, then shuts
                     // this one down.
@@ -248,7 +248,7 @@ namespace JaltaRix.ViewModel
         public void ChangeGSD()
         {
             System.Windows.Forms.OpenFileDialog openFileDialog = new System.Windows.Forms.OpenFileDialog();
-            openFileDialog.Filter = $"odotld | *.odotld";
+            openFileDialog.Filter = "odotld | *.odotld";
             
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
