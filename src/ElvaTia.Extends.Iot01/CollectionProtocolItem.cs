@@ -56,7 +56,6 @@ namespace ElvaTia.Extends.Iot01
 
             var service = ServiceLocator.Current.GetInstance<IProfileService>();
             CollectionProtocols = service.GetCollectionProtocolList(iOT01Project.DeviceConfig);
-            IsExpanded = IsExpanded;
             var addCommandMenu = new MenuItemBase(Lang.AddCollectionChannel);
             foreach (var item in CollectionProtocols)
             {

@@ -26,7 +26,7 @@ namespace ElvaTia.Extends.Iot01
         /// The project type shown by the base comes from the profile's device name, so a null
         /// profile fails here before any child node is built.
         /// </summary>
-        public IOT01Project(string displayName, DeviceProfile deviceConfig) : base((displayName), (deviceConfig.DeviceName))
+        public IOT01Project(string displayName, DeviceProfile deviceConfig) : base(displayName, deviceConfig.DeviceName)
         {
             try
             {

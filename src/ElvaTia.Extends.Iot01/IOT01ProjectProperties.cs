@@ -29,7 +29,7 @@ namespace ElvaTia.Extends.Iot01
             set
             {
                 var name = iot01.DisplayName;
-                if (deviceRemarks != null & deviceRemarks != "" && name.EndsWith("(" + deviceRemarks + ")"))
+                if (deviceRemarks != null && deviceRemarks != "" && name.EndsWith("(" + deviceRemarks + ")"))
                 {
                     // Only the suffix is removed; the base name keeps its own text.
                     name = name.Substring(0, name.Length - deviceRemarks.Length - 2);

@@ -120,7 +120,7 @@ namespace ElvaTia.Extends.Iot01
             // The view is built once the lists it binds exist: they raise no change when assigned.
             // Only protocol id 2 selects the MQTT view. Every other id, including unknown ones,
             // gets the Modbus TCP view.
-            this.NotMqtt = this.ReleaseProtocolProfile.ProtocolID == 2 ? false : true;
+            this.NotMqtt = this.ReleaseProtocolProfile.ProtocolID != 2;
             if (NotMqtt)
             {
                 this.UserView = new ReleaseProtocolView_ModbusTcp() { DataContext = this };
@@ -560,7 +560,7 @@ namespace ElvaTia.Extends.Iot01
                     // The match is on both the English and the Chinese parameter names, so the
                     // lookup works under either language profile. It returns null when neither
                     // name is found.
-                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Store data type" | CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "存储类型")
+                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Store data type" || CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "存储类型")
                     {
                         return CollectionCommandModelSelected.ParameterRefModels[i];
                     }
@@ -577,7 +577,7 @@ namespace ElvaTia.Extends.Iot01
                 for (int i = 0; i < CollectionCommandModelSelected.ParameterRefModels.Count; i++)
                 {
                     // The name strings must match the profile text exactly, spelling included.
-                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Star address" | CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "起始地址")
+                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Star address" || CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "起始地址")
                     {
                         return CollectionCommandModelSelected.ParameterRefModels[i];
                     }

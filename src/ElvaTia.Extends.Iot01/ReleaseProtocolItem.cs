@@ -24,7 +24,6 @@ namespace ElvaTia.Extends.Iot01
         public ReleaseProtocolItem(IOT01Project iOT01Project) : base(Lang.PublishChannel)
         {
             this.IOT01Project = iOT01Project;
-            base.IsExpanded = base.IsExpanded;
 
             this.ReleaseProtocolChildren = new ObservableCollection<ReleaseProtocolChild>();
 
@@ -111,7 +110,7 @@ namespace ElvaTia.Extends.Iot01
         {
             if (ReleaseProtocolChildren != null && ReleaseProtocolChildren.Count > 0)
             {
-                var releaseChild = ReleaseProtocolChildren.Cast<ReleaseProtocolChild>().Where(C => C.ReleaseProtocolProfile.ProtocolID == releaseProtocolProfile.ProtocolID);
+                var releaseChild = ReleaseProtocolChildren.Where(C => C.ReleaseProtocolProfile.ProtocolID == releaseProtocolProfile.ProtocolID);
                 if (releaseChild != null && releaseChild.Count() > 0)
                 {
                     MessageBox.Show(string.Format(Lang.JustAddOneChannel, releaseProtocolProfile.Name));

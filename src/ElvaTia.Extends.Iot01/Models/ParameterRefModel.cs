@@ -296,7 +296,7 @@ namespace ElvaTia.Extends.Iot01.Models
 
                                 }
                                 if (notTranscodedStr != "")
-                                { throw new Exception(string.Format("{0}Contains illegal characters: {1}", ParameterRef.Name + ":", notTranscodedStr ?? "")); }
+                                { throw new Exception(string.Format("{0}Contains illegal characters: {1}", ParameterRef.Name + ":", notTranscodedStr)); }
                             }
                             // Length is a byte limit, and for VisibleString that is one byte per
                             // character.
