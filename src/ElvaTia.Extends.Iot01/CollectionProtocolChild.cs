@@ -184,11 +184,7 @@ namespace ElvaTia.Extends.Iot01
             DisplayName = ParameterModel.ParameterRecordModels[0].ParameterRefModels[0].Value + "_" + i.ToString();
             CollectionCommandModels = new ObservableCollection<CollectionCommandModelAvaliable>();
             CollectionCommandModelsSelected = new ObservableCollection<CollectionCommandModelSelected>();
-            CollectionChildView userView = new CollectionChildView
-            {
-                DataContext = this
-            };
-            UserView = userView;
+            UserView = new CollectionChildView { DataContext = this };
             foreach (var item in collectionProtocol.Commands)
             {
                 CollectionCommandModels.Add(new CollectionCommandModelAvaliable(this, item));
@@ -238,9 +234,9 @@ namespace ElvaTia.Extends.Iot01
         }
         #region 重命名
 
-        private void ShowRenameWindow(IRenameable obj)
+        private void ShowRenameWindow(IRenameable renameable)
         {
-            RenameWindow renameWindow = new RenameWindow(obj)
+            RenameWindow renameWindow = new RenameWindow(renameable)
             {
                 Owner = Application.Current.MainWindow
             };
@@ -281,12 +277,10 @@ namespace ElvaTia.Extends.Iot01
             {
                 foreach (var command in CollectionCommandModels)
                 {
-                    CommandProfile commandProfile1 = new CommandProfile();
                     // int.Parse throws when the saved CommandType is not a number.
                     if (command.CommandProfile.CommandType == int.Parse(collectionCommands[i].CommandType))
                     {
-                        commandProfile1 = command.CommandProfile;
-                        CollectionCommandModelSelected collectionCommandModelSelected = new CollectionCommandModelSelected(this, commandProfile1);
+                        CollectionCommandModelSelected collectionCommandModelSelected = new CollectionCommandModelSelected(this, command.CommandProfile);
                         CollectionCommandModelsSelected.Add(collectionCommandModelSelected);
                         for (int j = 0; j < collectionCommands[i].Parameters[0].Count(); j++)
                         {

@@ -170,10 +170,10 @@ namespace ElvaTia.Extends.Iot01
             }, false));
         }
 
-        private  void ShowRenameWindow(IRenameable obj)
+        private  void ShowRenameWindow(IRenameable renameable)
         {
-            var newWindown = new RenameWindow(obj) { Owner = Application.Current.MainWindow };
-            var result = newWindown.ShowDialog();
+            var renameWindow = new RenameWindow(renameable) { Owner = Application.Current.MainWindow };
+            renameWindow.ShowDialog();
         }
         public bool NotMqtt
         {
@@ -234,12 +234,10 @@ namespace ElvaTia.Extends.Iot01
             {
                 foreach (var avaliable in ReleaseProtocolModelAvaliables)
                 {
-                    CommandProfile commandProfile = new CommandProfile();
                     // int.Parse throws if the saved CommandType is not an integer.
                     if (avaliable.CommandProfile.CommandType == int.Parse(relaseCommands[i].CommandType))
                     {
-                        commandProfile = avaliable.CommandProfile;
-                        ReleaseCommandModelSelected newselected = new ReleaseCommandModelSelected(this, commandProfile);
+                        ReleaseCommandModelSelected newselected = new ReleaseCommandModelSelected(this, avaliable.CommandProfile);
                         ReleaseProtocolModelSelecteds.Add(newselected);
                         // Saved values are copied by position, so a saved row longer than the
                         // template's parameter list throws.
@@ -381,15 +379,14 @@ namespace ElvaTia.Extends.Iot01
                         // parameter list makes index 0 throw, and the catch block then shows the
                         // error.
                         newCommand.ParameterRefModels[0].Value = ParameterRefModels[0].Value + "(" + _releaseProtocolChild.ReleaseProtocolModelSelecteds.Count.ToString() +")";
-                        foreach (RelateCollectionCommand t in RelateCollectionCommandList)
+                        foreach (RelateCollectionCommand relate in RelateCollectionCommandList)
                         {
-                            RelateCollectionCommand Command = t;
                             // Links are copied without duplicates. Each link subscribes to the
                             // collection command's delete event through the
                             // RelateCollectionCommand constructor.
-                            if (!newCommand.RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(Command.CollectionCommandModelSelected)))
+                            if (!newCommand.RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(relate.CollectionCommandModelSelected)))
                             {
-                                newCommand.RelateCollectionCommandList.Add(new RelateCollectionCommand(newCommand, Command.CollectionCommandModelSelected));
+                                newCommand.RelateCollectionCommandList.Add(new RelateCollectionCommand(newCommand, relate.CollectionCommandModelSelected));
                             }
                         }
                         _releaseProtocolChild.ReleaseProtocolModelSelecteds.Add(newCommand);

@@ -40,12 +40,11 @@ namespace ElvaTia.Extends.Iot01
                   {
                       try
                       {
-                          ReleaseProtocolProfile releaseProtocolProfile = rp;
-                          var relay = AddReleaseProtocolChild(releaseProtocolProfile);
-                          if (relay != null)
-                              this.OutputMessage.InfoMessage(this.DisplayName, relay.DisplayName + " " + Lang.AddCompleted + "!");
+                          var child = AddReleaseProtocolChild(rp);
+                          if (child != null)
+                              this.OutputMessage.InfoMessage(this.DisplayName, child.DisplayName + " " + Lang.AddCompleted + "!");
                           else
-                              this.OutputMessage.WarningMessage(this.DisplayName, releaseProtocolProfile.Name + Lang.AddFail + "！");
+                              this.OutputMessage.WarningMessage(this.DisplayName, rp.Name + Lang.AddFail + "！");
 
                       }
                       catch (System.Exception ex)
