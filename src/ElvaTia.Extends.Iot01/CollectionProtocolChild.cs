@@ -47,24 +47,24 @@ namespace ElvaTia.Extends.Iot01
                         {
                             // Only one protocol-1 channel is wanted; a second is added only when
                             // none of the existing channels uses protocol 1.
-                            bool sw1 = false;
+                            bool hasModbusChannel = false;
                             foreach (var item in CollectionProtocolItem.IOT01Project.ReleaseProtocol.ReleaseProtocolChildren)
                             {
                                 if (item.ReleaseProtocolProfile.ProtocolID == 1)
                                 {
-                                    sw1 = true;
+                                    hasModbusChannel = true;
                                     break;
                                 }
                             }
-                            if (!sw1)
+                            if (!hasModbusChannel)
                             {
                                 ReleaseProtocolProfile releaseProtocolProfile = CollectionProtocolItem.IOT01Project.ReleaseProtocol.ReleaseProtocols.Where(p => p.ProtocolID == 1).FirstOrDefault();
                                 CollectionProtocolItem.IOT01Project.ReleaseProtocol.AddReleaseProtocolChild(releaseProtocolProfile);
                             }
                         }
-                        int ID = 0;
+                        int commandCount = 0;
                         if (CollectionCommandModelsSelected != null)
-                            ID = CollectionCommandModelsSelected.Count();
+                            commandCount = CollectionCommandModelsSelected.Count();
 
                         foreach (var item in CollectionProtocolItem.IOT01Project.ReleaseProtocol.ReleaseProtocolChildren)
                         {
@@ -73,11 +73,11 @@ namespace ElvaTia.Extends.Iot01
                                 // Entries are created through the first available command of the
                                 // protocol-1 channel, which is expected to append to
                                 // ReleaseProtocolModelSelecteds.
-                                ReleaseCommandModelAvaliable ReleaseCommand = item.ReleaseProtocolModelAvaliables.FirstOrDefault();
+                                ReleaseCommandModelAvaliable avaliableCommand = item.ReleaseProtocolModelAvaliables.FirstOrDefault();
 
-                                for (int i = 0; i < ID; i++)
+                                for (int i = 0; i < commandCount; i++)
                                 {
-                                    ReleaseCommand.AddReleaseCommand();
+                                    avaliableCommand.AddReleaseCommand();
                                     // The newest entry is the last one in the list, so index
                                     // Count-1 addresses the entry just added; parameter 1 holds
                                     // the area, parameter 2 the address.
@@ -124,12 +124,12 @@ namespace ElvaTia.Extends.Iot01
             {
                 // Empty or whitespace-only names are rejected with an exception; the comparison
                 // uses the trimmed text but the untrimmed value is stored.
-                string value2 = value.Trim();
-                if (string.IsNullOrEmpty(value2))
+                string trimmed = value.Trim();
+                if (string.IsNullOrEmpty(trimmed))
                 {
                     throw new Exception("The name can't be empty!");
                 }
-                if (ParameterModel.ParameterRecordModels[0].ParameterRefModels[0].Value == value2)
+                if (ParameterModel.ParameterRecordModels[0].ParameterRefModels[0].Value == trimmed)
                 {
                     return;
                 }
@@ -254,12 +254,12 @@ namespace ElvaTia.Extends.Iot01
             List<CollectionCommand> collectionCommands = new List<CollectionCommand>();
             foreach (var item in CollectionCommandModelsSelected)
             {
-                string[] strings = new string[item.ParameterRefModels.Count];
-                for (int i = 0; i < strings.Length; i++)
+                string[] values = new string[item.ParameterRefModels.Count];
+                for (int i = 0; i < values.Length; i++)
                 {
-                    strings[i] = item.ParameterRefModels[i].Value;
+                    values[i] = item.ParameterRefModels[i].Value;
                 }
-                item.CollectionCommand.Parameters = new List<string[]>() { strings };
+                item.CollectionCommand.Parameters = new List<string[]>() { values };
                 collectionCommands.Add(item.CollectionCommand);
             }
             return collectionCommands;
@@ -340,16 +340,16 @@ namespace ElvaTia.Extends.Iot01
                 }
                 if (CollectionProtocolItem.IOT01Project.ReleaseProtocol.ReleaseProtocolChildren.Count > 0)
                 {
-                    bool sw1 = false;
+                    bool hasModbusChannel = false;
                     foreach (var item in CollectionProtocolItem.IOT01Project.ReleaseProtocol.ReleaseProtocolChildren)
                     {
                         if (item.ReleaseProtocolProfile.ProtocolID == 1)
                         {
-                            sw1 = true;
+                            hasModbusChannel = true;
                             break;
                         }
                     }
-                    if (!sw1)
+                    if (!hasModbusChannel)
                     {
                         ReleaseProtocolProfile releaseProtocolProfile = CollectionProtocolItem.IOT01Project.ReleaseProtocol.ReleaseProtocols.Where(p => p.ProtocolID == 1).FirstOrDefault();
                         CollectionProtocolItem.IOT01Project.ReleaseProtocol.AddReleaseProtocolChild(releaseProtocolProfile);
@@ -357,21 +357,21 @@ namespace ElvaTia.Extends.Iot01
                 }
                 #endregion
 
-                int ID = 0;
+                int commandCount = 0;
                 if (CollectionCommandModelsSelected != null)
-                    ID = CollectionCommandModelsSelected.Count();
+                    commandCount = CollectionCommandModelsSelected.Count();
 
                 foreach (var item in CollectionProtocolItem.IOT01Project.ReleaseProtocol.ReleaseProtocolChildren)
                 {
                     if (item.ReleaseProtocolProfile.ProtocolID == 1)
                     {
-                        ReleaseCommandModelAvaliable ReleaseCommand = item.ReleaseProtocolModelAvaliables.FirstOrDefault();
-                        ReleaseCommand.AddReleaseCommand();
+                        ReleaseCommandModelAvaliable avaliableCommand = item.ReleaseProtocolModelAvaliables.FirstOrDefault();
+                        avaliableCommand.AddReleaseCommand();
                         item.ReleaseProtocolModelSelecteds[item.ReleaseProtocolModelSelecteds.Count - 1].ParameterRefModels[1].Value = AutoAddRelaseModbusArea.ToString();
                         // The new command is the last one, so its offset is (Count - 1) *
                         // interval; with start 10, interval 2 and three commands the address is
                         // 14.
-                        item.ReleaseProtocolModelSelecteds[item.ReleaseProtocolModelSelecteds.Count - 1].ParameterRefModels[2].Value = ((ID - 1) * AutoAddRelaseModbusInterval + AutoAddRelaseModbusStarAddress).ToString();
+                        item.ReleaseProtocolModelSelecteds[item.ReleaseProtocolModelSelecteds.Count - 1].ParameterRefModels[2].Value = ((commandCount - 1) * AutoAddRelaseModbusInterval + AutoAddRelaseModbusStarAddress).ToString();
                         item.ReleaseProtocolModelSelecteds[item.ReleaseProtocolModelSelecteds.Count - 1].RelateCollectionCommand(collectionCommand);
                         break;
                     }

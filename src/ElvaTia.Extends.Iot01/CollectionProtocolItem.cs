@@ -71,8 +71,8 @@ namespace ElvaTia.Extends.Iot01
                         // menu handler.
                         if (CheckCollectionProtocolChildrenNumber(collectionP))
                         {
-                            var _child = AddCollectionProtocolChild(collectionP);
-                            OutputMessage.InfoMessage(this.DisplayName, string.Format(Lang.CollectionChannel, _child.DisplayName));
+                            var child = AddCollectionProtocolChild(collectionP);
+                            OutputMessage.InfoMessage(this.DisplayName, string.Format(Lang.CollectionChannel, child.DisplayName));
                         }
                     }
                     catch (Exception ex)
@@ -267,11 +267,11 @@ namespace ElvaTia.Extends.Iot01
                     CollectionProtocolProfile collectionProtocolProfile = new CollectionProtocolProfile();
                     // If several profiles share the ProtocolID, the last match wins. If none
                     // matches, the empty profile created above is used.
-                    foreach (var ii in CollectionProtocols)
+                    foreach (var profile in CollectionProtocols)
                     {
-                        if (ii.ProtocolID == collectionProtocols[i].ProtocolID)
+                        if (profile.ProtocolID == collectionProtocols[i].ProtocolID)
                         {
-                            collectionProtocolProfile = ii;
+                            collectionProtocolProfile = profile;
                         }
                     }
                     AddCollectionProtocolChild(collectionProtocolProfile);
