@@ -202,9 +202,9 @@ namespace ElvaTia.Extends.Iot01
             foreach (ReleaseCommandModelSelected releaseCommandModel in ReleaseProtocolModelSelecteds)
             {
                 releaseCommandModel.ReleaseCommand.CollectionCommandIds = new List<int>();
-                foreach (RelateCollectionCommand t in releaseCommandModel.RelateCollectionCommandList)
+                foreach (RelateCollectionCommand relate in releaseCommandModel.RelateCollectionCommandList)
                 {
-                    releaseCommandModel.ReleaseCommand.CollectionCommandIds.Add(t.CollectionCommandModelSelected.CollectionCommand.CommandId);
+                    releaseCommandModel.ReleaseCommand.CollectionCommandIds.Add(relate.CollectionCommandModelSelected.CollectionCommand.CommandId);
                 }
 
                 string[] parameter = new string[releaseCommandModel.ParameterRefModels.Count];
@@ -251,17 +251,16 @@ namespace ElvaTia.Extends.Iot01
                         // skipped without notice.
                         foreach (var cId in relaseCommands[i].CollectionCommandIds)
                         {
-                            bool find = true;
-                            // The non-short-circuit & still stops the loop once find becomes
-                            // false, because the condition is checked again on every pass.
-                            for (int m = 0; m < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren.Count & find; m++)
+                            bool searching = true;
+                            // Both loops stop at the first match, once searching becomes false.
+                            for (int m = 0; m < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren.Count && searching; m++)
                             {
-                                for (int n = 0; n < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected.Count & find; n++)
+                                for (int n = 0; n < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected.Count && searching; n++)
                                 {
                                     if (cId == ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected[n].CollectionCommand.CommandId)
                                     {
                                         newselected.RelateCollectionCommandList.Add(new RelateCollectionCommand(newselected, ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected[n]));
-                                        find = false;
+                                        searching = false;
                                     }
                                 }
                             }
@@ -332,13 +331,13 @@ namespace ElvaTia.Extends.Iot01
             ReleaseCommand.CommandType = commandProfile.CommandType.ToString();
             RelateCollectionCommandList = new ObservableCollection<RelateCollectionCommand>();
             ParameterRefModels = new ObservableCollection<ParameterRefModel>();
-            foreach (ParameterRefProfile t in commandProfile.Refs)
+            foreach (ParameterRefProfile parameterRef in commandProfile.Refs)
             {
-                ParameterRefModels.Add(new ParameterRefModel(t));
+                ParameterRefModels.Add(new ParameterRefModel(parameterRef));
                 // Parameters at byte offset 0 get a number appended: the count of commands already
                 // in the channel plus 1. For example, with 2 commands already selected the value
                 // gets " 3".
-                if (t.ByteOffset == 0)
+                if (parameterRef.ByteOffset == 0)
                 {
                     ParameterRefModels[ParameterRefModels.Count - 1].Value = ParameterRefModels[ParameterRefModels.Count - 1].Value + " " + (_releaseProtocolChild.ReleaseProtocolModelSelecteds.Count + 1).ToString();
                 }
@@ -461,13 +460,13 @@ namespace ElvaTia.Extends.Iot01
                     {
                         // The cap is checked for each command, so the limit message can appear
                         // once for every remaining command of that channel.
-                        foreach (CollectionCommandModelSelected CollectionCommand in collectionChildSelect.CollectionCommandModelsSelected)
+                        foreach (CollectionCommandModelSelected collectionCommand in collectionChildSelect.CollectionCommandModelsSelected)
                         {
                             if (this.CommandProfile.RelateAmount > this.RelateCollectionCommandList.Count)
                             {
-                                if (!RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(CollectionCommand)))
+                                if (!RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(collectionCommand)))
                                 {
-                                    RelateCollectionCommandList.Add(new RelateCollectionCommand(this, CollectionCommand));
+                                    RelateCollectionCommandList.Add(new RelateCollectionCommand(this, collectionCommand));
                                     HaveRelate = true;
                                 }
                             }
