@@ -71,14 +71,14 @@ namespace ElvaTia.Extends.Iot01.Models
                     // AllowedValues is space-separated; tokens with ".." are ranges and the rest
                     // are single values, e.g. "1 5 30..200" gives values {1, 5} and the range 30
                     // to 200.
-                    foreach (var tempStrs in AllowedValues.Split(' ').Where(s => s.Contains("..")).Select(s => s.Split(new string[] { ".." }, StringSplitOptions.RemoveEmptyEntries)).ToArray())
+                    foreach (var bounds in AllowedValues.Split(' ').Where(s => s.Contains("..")).Select(s => s.Split(new string[] { ".." }, StringSplitOptions.RemoveEmptyEntries)).ToArray())
                     {
                         // A token such as "30.." splits to one part and is rejected as a format
                         // error.
-                        if (tempStrs.Length == 2)
+                        if (bounds.Length == 2)
                         {
-                            dynamic s = GetDynamicValueFromString(tempStrs[0], ParameterRef.DataType);
-                            dynamic l = GetDynamicValueFromString(tempStrs[1], ParameterRef.DataType);
+                            dynamic s = GetDynamicValueFromString(bounds[0], ParameterRef.DataType);
+                            dynamic l = GetDynamicValueFromString(bounds[1], ParameterRef.DataType);
                             // Comparison uses dynamic dispatch on the boxed parsed types, which
                             // match because both bounds come from the same DataType.
                             if (s > l)
@@ -122,7 +122,7 @@ namespace ElvaTia.Extends.Iot01.Models
         /// </summary>
         private object GetDynamicValueFromString(string value, ParameterRefType DataType)
         {
-            object o;
+            object result;
             try
             {
                 switch (DataType)
@@ -132,46 +132,46 @@ namespace ElvaTia.Extends.Iot01.Models
                     case ParameterRefType.Unsigned8:
                         {
                             
-                            o = byte.Parse(value);
+                            result = byte.Parse(value);
                             break;
                         }
                     case ParameterRefType.Integer8:
                         {
-                            o = sbyte.Parse(value);
+                            result = sbyte.Parse(value);
                             break;
                         }
 
                     case ParameterRefType.Integer16:
                         {
-                            o = Int16.Parse(value);
+                            result = Int16.Parse(value);
                             break;
                         }
 
                     case ParameterRefType.Integer32:
                         {
-                            o = Int32.Parse(value);
+                            result = Int32.Parse(value);
                             break;
                         }
                     case ParameterRefType.Integer64:
                         {
-                            o = Int64.Parse(value);
+                            result = Int64.Parse(value);
                             break;
                         }
                     case ParameterRefType.Unsigned16:
                         {
-                            o = UInt16.Parse(value);
+                            result = UInt16.Parse(value);
                             break;
                         }
                     case ParameterRefType.Unsigned32:
-                        o = UInt32.Parse(value);
+                        result = UInt32.Parse(value);
                         break;
                     case ParameterRefType.Unsigned64:
-                        o = UInt64.Parse(value); break;
+                        result = UInt64.Parse(value); break;
                     case ParameterRefType.Float32:
-                        o = Single.Parse(value);
+                        result = Single.Parse(value);
                         break;
                     case ParameterRefType.Float64:
-                        o = Double.Parse(value);
+                        result = Double.Parse(value);
                         break;
                     default:
                         throw new Exception("不支持该类型转换");
@@ -183,7 +183,7 @@ namespace ElvaTia.Extends.Iot01.Models
             {
                 throw new Exception(string.Format("The data format should be {0}", DataType.ToString()));
             }
-            return o;
+            return result;
         }
 
         /// <summary>
