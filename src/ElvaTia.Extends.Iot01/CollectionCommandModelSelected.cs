@@ -103,7 +103,7 @@ namespace ElvaTia.Extends.Iot01
         /// Finds the storage data-type parameter by its English or Chinese name; null when the
         /// profile has neither.
         /// </summary>
-        public ParameterRefModel PublicType
+        public ParameterRefModel StoreType
         {
             get
             {

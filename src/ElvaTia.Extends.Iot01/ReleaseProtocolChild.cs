@@ -547,7 +547,7 @@ namespace ElvaTia.Extends.Iot01
 
         public CollectionCommandModelSelected CollectionCommandModelSelected { get; private set; }
         
-        public ParameterRefModel PublicType
+        public ParameterRefModel StoreType
         {
             get
             {
