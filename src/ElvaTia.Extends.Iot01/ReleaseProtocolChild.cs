@@ -407,8 +407,6 @@ namespace ElvaTia.Extends.Iot01
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        private bool haveRelate;
-
         public bool HaveRelate
         {
             get { 
