@@ -24,7 +24,6 @@ namespace ElvaTia.Extends.Iot01
         public ReleaseProtocolItem(IOT01Project iOT01Project) : base(Lang.PublishChannel)
         {
             this.IOT01Project = iOT01Project;
-            base.IsExpanded = base.IsExpanded;
 
             this.ReleaseProtocolChildren = new ObservableCollection<ReleaseProtocolChild>();
 
@@ -41,12 +40,11 @@ namespace ElvaTia.Extends.Iot01
                   {
                       try
                       {
-                          ReleaseProtocolProfile releaseProtocolProfile = rp;
-                          var relay = AddReleaseProtocolChild(releaseProtocolProfile);
-                          if (relay != null)
-                              this.OutputMessage.InfoMessage(this.DisplayName, relay.DisplayName + " " + Lang.AddCompleted + "!");
+                          var child = AddReleaseProtocolChild(rp);
+                          if (child != null)
+                              this.OutputMessage.InfoMessage(this.DisplayName, child.DisplayName + " " + Lang.AddCompleted + "!");
                           else
-                              this.OutputMessage.WarningMessage(this.DisplayName, releaseProtocolProfile.Name + Lang.AddFail + "！");
+                              this.OutputMessage.WarningMessage(this.DisplayName, rp.Name + Lang.AddFail + "！");
 
                       }
                       catch (System.Exception ex)
@@ -111,7 +109,7 @@ namespace ElvaTia.Extends.Iot01
         {
             if (ReleaseProtocolChildren != null && ReleaseProtocolChildren.Count > 0)
             {
-                var releaseChild = ReleaseProtocolChildren.Cast<ReleaseProtocolChild>().Where(C => C.ReleaseProtocolProfile.ProtocolID == releaseProtocolProfile.ProtocolID);
+                var releaseChild = ReleaseProtocolChildren.Where(C => C.ReleaseProtocolProfile.ProtocolID == releaseProtocolProfile.ProtocolID);
                 if (releaseChild != null && releaseChild.Count() > 0)
                 {
                     MessageBox.Show(string.Format(Lang.JustAddOneChannel, releaseProtocolProfile.Name));

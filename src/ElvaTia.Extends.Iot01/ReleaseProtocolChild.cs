@@ -120,7 +120,7 @@ namespace ElvaTia.Extends.Iot01
             // The view is built once the lists it binds exist: they raise no change when assigned.
             // Only protocol id 2 selects the MQTT view. Every other id, including unknown ones,
             // gets the Modbus TCP view.
-            this.NotMqtt = this.ReleaseProtocolProfile.ProtocolID == 2 ? false : true;
+            this.NotMqtt = this.ReleaseProtocolProfile.ProtocolID != 2;
             if (NotMqtt)
             {
                 this.UserView = new ReleaseProtocolView_ModbusTcp() { DataContext = this };
@@ -170,10 +170,10 @@ namespace ElvaTia.Extends.Iot01
             }, false));
         }
 
-        private  void ShowRenameWindow(IRenameable obj)
+        private  void ShowRenameWindow(IRenameable renameable)
         {
-            var newWindown = new RenameWindow(obj) { Owner = Application.Current.MainWindow };
-            var result = newWindown.ShowDialog();
+            var renameWindow = new RenameWindow(renameable) { Owner = Application.Current.MainWindow };
+            renameWindow.ShowDialog();
         }
         public bool NotMqtt
         {
@@ -202,9 +202,9 @@ namespace ElvaTia.Extends.Iot01
             foreach (ReleaseCommandModelSelected releaseCommandModel in ReleaseProtocolModelSelecteds)
             {
                 releaseCommandModel.ReleaseCommand.CollectionCommandIds = new List<int>();
-                foreach (RelateCollectionCommand t in releaseCommandModel.RelateCollectionCommandList)
+                foreach (RelateCollectionCommand relate in releaseCommandModel.RelateCollectionCommandList)
                 {
-                    releaseCommandModel.ReleaseCommand.CollectionCommandIds.Add(t.CollectionCommandModelSelected.CollectionCommand.CommandId);
+                    releaseCommandModel.ReleaseCommand.CollectionCommandIds.Add(relate.CollectionCommandModelSelected.CollectionCommand.CommandId);
                 }
 
                 string[] parameter = new string[releaseCommandModel.ParameterRefModels.Count];
@@ -234,12 +234,10 @@ namespace ElvaTia.Extends.Iot01
             {
                 foreach (var avaliable in ReleaseProtocolModelAvaliables)
                 {
-                    CommandProfile commandProfile = new CommandProfile();
                     // int.Parse throws if the saved CommandType is not an integer.
                     if (avaliable.CommandProfile.CommandType == int.Parse(relaseCommands[i].CommandType))
                     {
-                        commandProfile = avaliable.CommandProfile;
-                        ReleaseCommandModelSelected newselected = new ReleaseCommandModelSelected(this, commandProfile);
+                        ReleaseCommandModelSelected newselected = new ReleaseCommandModelSelected(this, avaliable.CommandProfile);
                         ReleaseProtocolModelSelecteds.Add(newselected);
                         // Saved values are copied by position, so a saved row longer than the
                         // template's parameter list throws.
@@ -253,17 +251,16 @@ namespace ElvaTia.Extends.Iot01
                         // skipped without notice.
                         foreach (var cId in relaseCommands[i].CollectionCommandIds)
                         {
-                            bool find = true;
-                            // The non-short-circuit & still stops the loop once find becomes
-                            // false, because the condition is checked again on every pass.
-                            for (int m = 0; m < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren.Count & find; m++)
+                            bool searching = true;
+                            // Both loops stop at the first match, once searching becomes false.
+                            for (int m = 0; m < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren.Count && searching; m++)
                             {
-                                for (int n = 0; n < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected.Count & find; n++)
+                                for (int n = 0; n < ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected.Count && searching; n++)
                                 {
                                     if (cId == ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected[n].CollectionCommand.CommandId)
                                     {
                                         newselected.RelateCollectionCommandList.Add(new RelateCollectionCommand(newselected, ReleaseProtocolItem.IOT01Project.CollectionProtocol.CollectionProtocolChildren[m].CollectionCommandModelsSelected[n]));
-                                        find = false;
+                                        searching = false;
                                     }
                                 }
                             }
@@ -334,13 +331,13 @@ namespace ElvaTia.Extends.Iot01
             ReleaseCommand.CommandType = commandProfile.CommandType.ToString();
             RelateCollectionCommandList = new ObservableCollection<RelateCollectionCommand>();
             ParameterRefModels = new ObservableCollection<ParameterRefModel>();
-            foreach (ParameterRefProfile t in commandProfile.Refs)
+            foreach (ParameterRefProfile parameterRef in commandProfile.Refs)
             {
-                ParameterRefModels.Add(new ParameterRefModel(t));
+                ParameterRefModels.Add(new ParameterRefModel(parameterRef));
                 // Parameters at byte offset 0 get a number appended: the count of commands already
                 // in the channel plus 1. For example, with 2 commands already selected the value
                 // gets " 3".
-                if (t.ByteOffset == 0)
+                if (parameterRef.ByteOffset == 0)
                 {
                     ParameterRefModels[ParameterRefModels.Count - 1].Value = ParameterRefModels[ParameterRefModels.Count - 1].Value + " " + (_releaseProtocolChild.ReleaseProtocolModelSelecteds.Count + 1).ToString();
                 }
@@ -381,15 +378,14 @@ namespace ElvaTia.Extends.Iot01
                         // parameter list makes index 0 throw, and the catch block then shows the
                         // error.
                         newCommand.ParameterRefModels[0].Value = ParameterRefModels[0].Value + "(" + _releaseProtocolChild.ReleaseProtocolModelSelecteds.Count.ToString() +")";
-                        foreach (RelateCollectionCommand t in RelateCollectionCommandList)
+                        foreach (RelateCollectionCommand relate in RelateCollectionCommandList)
                         {
-                            RelateCollectionCommand Command = t;
                             // Links are copied without duplicates. Each link subscribes to the
                             // collection command's delete event through the
                             // RelateCollectionCommand constructor.
-                            if (!newCommand.RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(Command.CollectionCommandModelSelected)))
+                            if (!newCommand.RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(relate.CollectionCommandModelSelected)))
                             {
-                                newCommand.RelateCollectionCommandList.Add(new RelateCollectionCommand(newCommand, Command.CollectionCommandModelSelected));
+                                newCommand.RelateCollectionCommandList.Add(new RelateCollectionCommand(newCommand, relate.CollectionCommandModelSelected));
                             }
                         }
                         _releaseProtocolChild.ReleaseProtocolModelSelecteds.Add(newCommand);
@@ -410,8 +406,6 @@ namespace ElvaTia.Extends.Iot01
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
-
-        private bool haveRelate;
 
         public bool HaveRelate
         {
@@ -464,13 +458,13 @@ namespace ElvaTia.Extends.Iot01
                     {
                         // The cap is checked for each command, so the limit message can appear
                         // once for every remaining command of that channel.
-                        foreach (CollectionCommandModelSelected CollectionCommand in collectionChildSelect.CollectionCommandModelsSelected)
+                        foreach (CollectionCommandModelSelected collectionCommand in collectionChildSelect.CollectionCommandModelsSelected)
                         {
                             if (this.CommandProfile.RelateAmount > this.RelateCollectionCommandList.Count)
                             {
-                                if (!RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(CollectionCommand)))
+                                if (!RelateCollectionCommandList.Any(r => r.CollectionCommandModelSelected.Equals(collectionCommand)))
                                 {
-                                    RelateCollectionCommandList.Add(new RelateCollectionCommand(this, CollectionCommand));
+                                    RelateCollectionCommandList.Add(new RelateCollectionCommand(this, collectionCommand));
                                     HaveRelate = true;
                                 }
                             }
@@ -551,7 +545,7 @@ namespace ElvaTia.Extends.Iot01
 
         public CollectionCommandModelSelected CollectionCommandModelSelected { get; private set; }
         
-        public ParameterRefModel PublicType
+        public ParameterRefModel StoreType
         {
             get
             {
@@ -560,7 +554,7 @@ namespace ElvaTia.Extends.Iot01
                     // The match is on both the English and the Chinese parameter names, so the
                     // lookup works under either language profile. It returns null when neither
                     // name is found.
-                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Store data type" | CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "存储类型")
+                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Store data type" || CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "存储类型")
                     {
                         return CollectionCommandModelSelected.ParameterRefModels[i];
                     }
@@ -577,7 +571,7 @@ namespace ElvaTia.Extends.Iot01
                 for (int i = 0; i < CollectionCommandModelSelected.ParameterRefModels.Count; i++)
                 {
                     // The name strings must match the profile text exactly, spelling included.
-                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Star address" | CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "起始地址")
+                    if (CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "Star address" || CollectionCommandModelSelected.ParameterRefModels[i].ParameterRef.Name == "起始地址")
                     {
                         return CollectionCommandModelSelected.ParameterRefModels[i];
                     }
