@@ -100,13 +100,13 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                     CollectCommandMode collectCommandMode = new CollectCommandMode(Profile,
                        item, IsBigEndian,BitConverter.ToUInt16(IsBigEndian ? Datas.CommandIndex.Reverse().ToArray() : Datas.CommandIndex,0));
 
-                    ElvaTia.Extends.Iot01.Device.CollectionCommand a1 =
+                    ElvaTia.Extends.Iot01.Device.CollectionCommand collectionCommand =
                     collectCommandMode.SetRefModelsValueBytes(Datas);
 
                     CommandS.Add(collectCommandMode);
 
 
-                    return a1;
+                    return collectionCommand;
                 }
             }
             throw new Exception("上传的采集协议的命令与GSD不匹配");
@@ -114,24 +114,24 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
 
         public ElvaTia.Extends.Iot01.Device.CollectionProtocol GetCollectionProtocolStringData(UpCollectionDeviceData upCollectionDeviceData)
         {
-            CollectionProtocol a =
+            CollectionProtocol collectionProtocol =
             new CollectionProtocol();
 
             // The device record is loaded into the shared parameterModel before it is formatted,
             // so each call overwrites the values from the previous device.
             parameterModel.ParameterRecord(upCollectionDeviceData.DeviceParaData);
 
-            a.Parameters = parameterModel.ParameterRecordString();
+            collectionProtocol.Parameters = parameterModel.ParameterRecordString();
 
             foreach (var item in upCollectionDeviceData.upCollectionCommandDatas)
             {
-             a.Commands.Add(AddCollectCommandModeByDatas(item));
+             collectionProtocol.Commands.Add(AddCollectCommandModeByDatas(item));
             }
 
-            a.ProtocolID = Protocol.ProtocolID;
+            collectionProtocol.ProtocolID = Protocol.ProtocolID;
            
 
-            return a;
+            return collectionProtocol;
         }
     }
 

@@ -78,24 +78,24 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
         /// <param name="values">命令byte数据组</param>
         public  ElvaTia.Extends.Iot01.Device.CollectionCommand SetRefModelsValueBytes(UpCollectionCommandData values)
         {
-            ElvaTia.Extends.Iot01.Device.   CollectionCommand a = new ElvaTia.Extends.Iot01.Device.CollectionCommand();
+            CollectionCommand collectionCommand = new CollectionCommand();
            
-            int a1 = 0;
+            int offset = 0;
 
             // Fields are consecutive, each taking BytedatasLength bytes, and the total is expected
             // to match the command length given in the profile.
             for (int i = 0; i < refModels.Count; i++)
             {
                 refModels[i].Datas = BytesToolsHelper.MyByteTakeSpecial(
-                    values.CommandParaData, a1, refModels[i].BytedatasLength);
+                    values.CommandParaData, offset, refModels[i].BytedatasLength);
 
-                a1 += refModels[i].BytedatasLength;
+                offset += refModels[i].BytedatasLength;
             }
 
-            a.CommandType = protocolCommand.CommandId.ToString();
+            collectionCommand.CommandType = protocolCommand.CommandId.ToString();
 
             // The command index is in the protocol's byte order, as CollectCommandMode writes it.
-            a.CommandId = BitConverter.ToInt16(IsBigEndian ? values.CommandIndex.Reverse().ToArray() : values.CommandIndex,0);
+            collectionCommand.CommandId = BitConverter.ToInt16(IsBigEndian ? values.CommandIndex.Reverse().ToArray() : values.CommandIndex,0);
 
 
             string[] refV = new string[refModels.Count];
@@ -105,23 +105,23 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                 refV[i] = refModels[i].DatasText;
             }
 
-            a.Parameters.Add(refV);
+            collectionCommand.Parameters.Add(refV);
 
-            return a;
+            return collectionCommand;
         }
 
         public ReleaseCommand SetRefModelsValueBytes(UpReleaseModbusTCPCommandData values)
         {
             ReleaseCommand releaseCommand = new ReleaseCommand();
 
-            int a = 0;
+            int offset = 0;
 
             for (int i = 0; i < refModels.Count; i++)
             {
                 refModels[i].Datas = BytesToolsHelper.MyByteTakeSpecial(
-                    values.CommandParaData, a, refModels[i].BytedatasLength);
+                    values.CommandParaData, offset, refModels[i].BytedatasLength);
 
-                a += refModels[i].BytedatasLength;
+                offset += refModels[i].BytedatasLength;
             }
 
             releaseCommand.CommandType = protocolCommand.CommandId.ToString();
@@ -150,14 +150,14 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
         {
             ReleaseCommand releaseCommand = new ReleaseCommand();
 
-            int a = 0;
+            int offset = 0;
 
             for (int i = 0; i < refModels.Count; i++)
             {
                 refModels[i].Datas = BytesToolsHelper.MyByteTakeSpecial(
-                    values.CommandParaData, a, refModels[i].BytedatasLength);
+                    values.CommandParaData, offset, refModels[i].BytedatasLength);
 
-                a += refModels[i].BytedatasLength;
+                offset += refModels[i].BytedatasLength;
             }
 
             releaseCommand.CommandType = protocolCommand.CommandId.ToString();

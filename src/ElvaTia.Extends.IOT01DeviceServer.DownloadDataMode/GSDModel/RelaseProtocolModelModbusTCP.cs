@@ -80,10 +80,10 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
         /// </summary>
         public ReleaseProtocol GetModbusTCPProtocolStringData(UpReleaseMosbusTCPData upReleaseMosbusTCPData)
         {
-            ReleaseProtocol a = new ReleaseProtocol();
+            ReleaseProtocol releaseProtocol = new ReleaseProtocol();
 
             parameterModel.ParameterRecord(upReleaseMosbusTCPData.ProtocolParaData);
-            a.Parameters = parameterModel.ParameterRecordString();
+            releaseProtocol.Parameters = parameterModel.ParameterRecordString();
 
             foreach (var item in upReleaseMosbusTCPData.upRelaseModbusTCPCommandDatas)
             {
@@ -92,12 +92,12 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                 {
                     throw new Exception("上传的发布协议的命令与GSD不匹配");
                 }
-                a.Commands.Add(new CommandModel(Profile, command, IsBigEndian).SetRefModelsValueBytes(item));
+                releaseProtocol.Commands.Add(new CommandModel(Profile, command, IsBigEndian).SetRefModelsValueBytes(item));
             }
 
-            a.ProtocolID = Protocol.ProtocolID;
+            releaseProtocol.ProtocolID = Protocol.ProtocolID;
 
-            return a;
+            return releaseProtocol;
         }
 
         /// <summary>
