@@ -44,15 +44,11 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
 
         public byte[] GeIndexIDBytes()
         {
-            byte[] GeIndexIDBytes1 = new byte[0];
-
-            GeIndexIDBytes1 = BitConverter.GetBytes(IndexID);
+            byte[] indexBytes = BitConverter.GetBytes(IndexID);
             // BitConverter uses the machine's byte order, so the bytes are reversed only for
             // big-endian protocols. For example, index 258 becomes {1,2} for big-endian and {2,1}
             // on a little-endian host.
-            GeIndexIDBytes1 = IsBigEndian ? GeIndexIDBytes1.Reverse().ToArray() : GeIndexIDBytes1;
-
-            return GeIndexIDBytes1;
+            return IsBigEndian ? indexBytes.Reverse().ToArray() : indexBytes;
         }
     }
 }

@@ -334,7 +334,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                             }
                             // Exactly one byte is written, and any remaining bytes of the field
                             // stay zero.
-                            var bytes = new byte[1] { (byte)Value }.ToArray();
+                            var bytes = new byte[1] { (byte)Value };
 
                             for (var i = 0; i < data.Length; i++)
                             {
@@ -472,25 +472,11 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode.GSDModel
                         value = BitConverter.ToDouble(bbuff, 0).ToString();
                         break;
                     case RecordDataRefTypeEnum.VisibleString:
-                        if (!IsBigEndian)
-                        {
-                            // Trailing zero padding added by the setter is removed here.
-                            value = Encoding.ASCII.GetString(bbuff.ToArray()).TrimEnd('\0');
-                        }
-                        else
-                        {
-                            value = Encoding.ASCII.GetString(bbuff.ToArray()).TrimEnd('\0');
-                        }
+                        // Trailing zero padding added by the setter is removed here.
+                        value = Encoding.ASCII.GetString(bbuff).TrimEnd('\0');
                         break;
                     case RecordDataRefTypeEnum.VisibleStringUnicode:
-                        if (!IsBigEndian)
-                        {
-                            value = (Encoding.Unicode.GetString(bbuff.ToArray()).TrimEnd('\0'));
-                        }
-                        else
-                        {
-                            value = (Encoding.Unicode.GetString(bbuff.ToArray()).TrimEnd('\0'));
-                        }
+                        value = Encoding.Unicode.GetString(bbuff).TrimEnd('\0');
                         break;
                     default:
                         // Types not handled here yield null text rather than throwing.
