@@ -78,42 +78,36 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
               OneCollectDatasLength=DeviceProfile.CollectionProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Length+DeviceProfile.CollectionProtocolList[0].CommandList[0].Length+3;
 
               //初始化参数信息
-              //1
               parameterModel = new ParameterModel(Profile,DeviceProfile.InterfaceBasicParameterInfo.VirtualSubmoduleList[0],DeviceProfile.ModuleInfo.IsBigEndian);
 
-              string[] ParRefModel = new string[] { };
+              string[] deviceValues = new string[] { };
               for (int i = 0; i < iot01.Parameters.Count; i++)
               {
                   // Parameters from every group are flattened into one array in order.
                   // SetRefModelsValue receives the values positionally.
-                  ParRefModel = ParRefModel.Concat(iot01.Parameters[i]).ToArray();
+                  deviceValues = deviceValues.Concat(iot01.Parameters[i]).ToArray();
               }
-              //2
-              parameterModel.SetRefModelsValue(ParRefModel);
-              //3
+              parameterModel.SetRefModelsValue(deviceValues);
               ParaDatas = parameterModel.DataBytes;
 
               //采集协议信息
               foreach (CollectionProtocol Pr in iot01Device.CollectionProtocolList)
               {
-                  //1
                   CollectprotocolModel collectprotocolModel = new CollectprotocolModel(Profile, Pr.ProtocolID, DeviceProfile);
-                  string[] CollRefModelsValue = new string[] { };
+                  string[] collectValues = new string[] { };
                   for (int i = 0; i < Pr.Parameters.Count; i++)
                   {
-                      CollRefModelsValue = CollRefModelsValue.Concat(Pr.Parameters[i]).ToArray();
+                      collectValues = collectValues.Concat(Pr.Parameters[i]).ToArray();
                   }
-                  //2
-                  collectprotocolModel.parameterModel.SetRefModelsValue(CollRefModelsValue);
+                  collectprotocolModel.parameterModel.SetRefModelsValue(collectValues);
 
                   foreach (CollectionCommand CommandR in Pr.Commands)
                   {
                       // Only the first parameter of each collection command is passed. CommandType
                       // must parse as UInt16.
-                      collectprotocolModel.AddCollectCommandMode(UInt16.Parse(CommandR.CommandType), (UInt16)CommandR.CommandId, CommandR.Parameters[0]);//3
+                      collectprotocolModel.AddCollectCommandMode(UInt16.Parse(CommandR.CommandType), (UInt16)CommandR.CommandId, CommandR.Parameters[0]);
                   }
 
-                  //3
                   CollectProtocolModels.Add(collectprotocolModel);
               }
 
@@ -122,18 +116,14 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
               //获取所有数据
               foreach (CollectprotocolModel collectprotocolModel in CollectProtocolModels)
               {
-                  
-                  CollectingCommandInfo CollectingCommandInfo = new CollectingCommandInfo(OneCollectDatasLength);
-                  //1
                   foreach (CollectCommandMode CollectCommandMod in collectprotocolModel.GetCommandS)
                   {
-                      //1--CollectingCommandInfo
                       UInt16 IndexNum = CollectCommandMod.GetSetIndexID;
                       byte[] Name =new byte[20];
                       byte[] StoreType = new byte[] { };
                       byte[] DataS = new byte[] { };
 
-                      //2采集名称和采集数据类型
+                      //采集名称和采集数据类型
                       foreach (RefModel refModel in CollectCommandMod.refModels)
                       {
                           //名称
@@ -160,8 +150,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
                       DataS = BytesToolsHelper.MyContat(DataS,collectprotocolModel.parameterModel.DataBytes);
                       DataS = BytesToolsHelper.MyContat(DataS,CollectCommandMod.GetDataBytes);
                       // The slot data is the command ID, then the index ID, then the protocol
-                      // parameters, then the command data. The record uses a fresh instance, so
-                      // the one built just before the inner loop is not used.
+                      // parameters, then the command data.
                       CollectingCommandInfoS.Add(new CollectingCommandInfo(OneCollectDatasLength) { IndexNum = IndexNum, Name = Name, StoreType = StoreType, DataS = DataS });
                   }
               }
@@ -199,14 +188,14 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
                   //获取发布协议1
 
                   ReleaseProtocol ProtocolModbusTCP = ProtocolModbusTCPS[0];
-                   RelaseProtocolModelModbusTCP releaseprotocolModelModbusTCP=new RelaseProtocolModelModbusTCP(Profile,1, DeviceProfile);   //1
+                   RelaseProtocolModelModbusTCP releaseprotocolModelModbusTCP=new RelaseProtocolModelModbusTCP(Profile,1, DeviceProfile);
 
-                   string[] ParaRefModel1 = new string[] { };
+                   string[] modbusTCPValues = new string[] { };
                    for (int i = 0; i < ProtocolModbusTCP.Parameters.Count; i++)
                    {
-                       ParaRefModel1 = ParaRefModel1.Concat(ProtocolModbusTCP.Parameters[i]).ToArray();
+                       modbusTCPValues = modbusTCPValues.Concat(ProtocolModbusTCP.Parameters[i]).ToArray();
                    }
-                  releaseprotocolModelModbusTCP.parameterModel.SetRefModelsValue(ParaRefModel1);
+                  releaseprotocolModelModbusTCP.parameterModel.SetRefModelsValue(modbusTCPValues);
 
                   if(ProtocolModbusTCP.Commands!=null)
                   {
@@ -226,12 +215,12 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
                               CollectCommandDataType = CollectingComandInfoPared.StoreType;
                           }
 
-                          string[] ParaRefModel2 = new string[] { };
+                          string[] commandValues = new string[] { };
                           for (int i = 0; i < Command.Parameters.Count; i++)
                           {
-                              ParaRefModel2 = ParaRefModel2.Concat(Command.Parameters[i]).ToArray();
+                              commandValues = commandValues.Concat(Command.Parameters[i]).ToArray();
                           }
-                          releaseprotocolModelModbusTCP.AddRelaseCommandMode(Byte.Parse(Command.CommandType), CollectCommandIndex, ParaRefModel2, CollectCommandDataType);
+                          releaseprotocolModelModbusTCP.AddRelaseCommandMode(Byte.Parse(Command.CommandType), CollectCommandIndex, commandValues, CollectCommandDataType);
                       }
                   }
                   RelaseDatasModbusTCP = releaseprotocolModelModbusTCP.GetModbusTCPDatas;
@@ -258,12 +247,12 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
                   // is CommandList[1] first, then CommandList[0].
                   RelaseProtocolModelMQTT releaseprotocolModelMQTT = new RelaseProtocolModelMQTT(Profile, 2, DeviceProfile, DeviceProfile.ReleaseProtocolList[1].CommandList[1].RelateAmount,DeviceProfile.ReleaseProtocolList[1].CommandList[0].RelateAmount);
 
-                  string[] ParaRefModel2 = new string[] { };
+                  string[] mqttValues = new string[] { };
                   for (int i = 0; i < ProtocolMQTT.Parameters.Count; i++)
                   {
-                      ParaRefModel2 = ParaRefModel2.Concat(ProtocolMQTT.Parameters[i]).ToArray();
+                      mqttValues = mqttValues.Concat(ProtocolMQTT.Parameters[i]).ToArray();
                   }
-                  releaseprotocolModelMQTT.parameterModel.SetRefModelsValue(ParaRefModel2);
+                  releaseprotocolModelMQTT.parameterModel.SetRefModelsValue(mqttValues);
 
                   foreach (ReleaseCommand Command in ProtocolMQTT.Commands)
                   {
@@ -286,12 +275,12 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
 
                       }
 
-                      string[] ParaRefModel3 = new string[] { };
+                      string[] commandValues = new string[] { };
                       for (int i = 0; i < Command.Parameters.Count; i++)
                       {
-                          ParaRefModel3 = ParaRefModel3.Concat(Command.Parameters[i]).ToArray();
+                          commandValues = commandValues.Concat(Command.Parameters[i]).ToArray();
                       }
-                      releaseprotocolModelMQTT.AddRelaseCommandMode(Byte.Parse(Command.CommandType), collectCommandInfos, ParaRefModel3);
+                      releaseprotocolModelMQTT.AddRelaseCommandMode(Byte.Parse(Command.CommandType), collectCommandInfos, commandValues);
                   }
 
                   RelaseDatasMQTT = releaseprotocolModelMQTT.GetMQTTDatas;
@@ -300,16 +289,16 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
               else
               {
                   //初始化
-                  int TempCounts=0;
+                  int mqttDataLength=0;
                   foreach(ParameterRecordDataItem ParameterRecordDataItems in DeviceProfile.ReleaseProtocolList[1].VirtualSubmoduleList[0].RecordDataList)
                   {
-                      TempCounts = TempCounts + ParameterRecordDataItems.Length;
+                      mqttDataLength = mqttDataLength + ParameterRecordDataItems.Length;
                   }
                   //参数len
-                  TempCounts = TempCounts+2+10 * (DeviceProfile.ReleaseProtocolList[1].CommandList[0].Length+2+24*DeviceProfile.ReleaseProtocolList[1].CommandList[0].RelateAmount)
+                  mqttDataLength = mqttDataLength+2+10 * (DeviceProfile.ReleaseProtocolList[1].CommandList[0].Length+2+24*DeviceProfile.ReleaseProtocolList[1].CommandList[0].RelateAmount)
                                 +10*(DeviceProfile.ReleaseProtocolList[1].CommandList[1].Length+2+24*DeviceProfile.ReleaseProtocolList[1].CommandList[1].RelateAmount);
 
-                  RelaseDatasMQTT =new byte[ TempCounts];
+                  RelaseDatasMQTT =new byte[ mqttDataLength];
                   EnableMQTT = new byte[1];
               }
 
