@@ -90,19 +90,19 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
 
             // There are always 200 collection slots, used or not, so the section length is fixed
             // by the profile rather than by how many commands are in use.
-            int Dc = 200 * OneCollectDatasLength;
+            int collectDatasLength = 200 * OneCollectDatasLength;
 
             // The two bytes after the parameter section are skipped before the collection section
             // starts.
-            CollectDatas = BytesToolsHelper.MyByteTakeSpecial(datas, 4 + ParaDatas.Length + 2, Dc);
+            CollectDatas = BytesToolsHelper.MyByteTakeSpecial(datas, 4 + ParaDatas.Length + 2, collectDatasLength);
 
             // The Modbus TCP section is one protocol record followed by 400 command slots. Each
             // slot is the command length plus 5 bytes: an ID byte, a two-byte point index and two
             // more bytes that are not read here.
-            int ModcusTCPDataSize = DeviceProfile.ReleaseProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Length +
+            int modbusTCPDataSize = DeviceProfile.ReleaseProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Length +
                 400 * (DeviceProfile.ReleaseProtocolList[0].CommandList[0].Length + 5);
 
-            RelaseDatasModbusTCP = BytesToolsHelper.MyByteTakeSpecial(datas, 4 + ParaDatas.Length + 2 + CollectDatas.Length, ModcusTCPDataSize);
+            RelaseDatasModbusTCP = BytesToolsHelper.MyByteTakeSpecial(datas, 4 + ParaDatas.Length + 2 + CollectDatas.Length, modbusTCPDataSize);
 
             int MQTTDataCount = 0;
 
@@ -132,8 +132,8 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
 
 
             #region   采集指令转换为数据模型下载到谁
-            int X1 = DeviceProfile.CollectionProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Length;
-            int X2 = DeviceProfile.CollectionProtocolList[0].CommandList[0].Length;
+            int deviceRecordLength = DeviceProfile.CollectionProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Length;
+            int commandLength = DeviceProfile.CollectionProtocolList[0].CommandList[0].Length;
 
             List<UpCollectionCommandData> CollectUploadCommands = new List<UpCollectionCommandData>();
 
@@ -153,9 +153,9 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
 
                     upCollectionCommand.CommandIndex = BytesToolsHelper.MyByteTakeSpecial(dataBuffer, 1, 2);
 
-                    upCollectionCommand.ItDeviceData = BytesToolsHelper.MyByteTakeSpecial(dataBuffer, 3, X1);
+                    upCollectionCommand.ItDeviceData = BytesToolsHelper.MyByteTakeSpecial(dataBuffer, 3, deviceRecordLength);
 
-                    upCollectionCommand.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(dataBuffer, 3 + X1, X2);
+                    upCollectionCommand.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(dataBuffer, 3 + deviceRecordLength, commandLength);
 
                     CollectUploadCommands.Add(upCollectionCommand);
                 }
@@ -205,33 +205,29 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
 
 
             #region    输出协议ModbusTCP转换
-            int dataCount = DeviceProfile.ReleaseProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Length;
+            int modbusTCPRecordLength = DeviceProfile.ReleaseProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Length;
             //数据模型长度
 
-            int DatalengthOid = DeviceProfile.ReleaseProtocolList[0].CommandList[0].Length+5;
+            int slotLength = DeviceProfile.ReleaseProtocolList[0].CommandList[0].Length+5;
 
             // 数据模型
-            upRelaseMosbusTCPDatas.ProtocolParaData = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasModbusTCP, 0, dataCount);
+            upRelaseMosbusTCPDatas.ProtocolParaData = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasModbusTCP, 0, modbusTCPRecordLength);
 
-            int j1 = dataCount;
-
-            
-
-            for (int i =0; i < (RelaseDatasModbusTCP.Length - dataCount)/ DatalengthOid; i++)
+            for (int i =0; i < (RelaseDatasModbusTCP.Length - modbusTCPRecordLength)/ slotLength; i++)
             {
                 UpReleaseModbusTCPCommandData command = new UpReleaseModbusTCPCommandData();
 
-                byte[] data1 = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasModbusTCP, i * DatalengthOid + j1, DatalengthOid);
+                byte[] slot = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasModbusTCP, i * slotLength + modbusTCPRecordLength, slotLength);
 
-                if (data1[0] != 0 && data1[0] != 255)
+                if (slot[0] != 0 && slot[0] != 255)
                 {
 
-                    command.CommandID = data1[0];
+                    command.CommandID = slot[0];
 
-                    command.CollestionPointIndex = BytesToolsHelper.MyByteTakeSpecial(data1, 1, 2);
+                    command.CollestionPointIndex = BytesToolsHelper.MyByteTakeSpecial(slot, 1, 2);
 
                     // Skips the ID byte, the two-byte point index and the two bytes after it.
-                    command.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(data1, 5, data1.Length - 5);
+                    command.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(slot, 5, slot.Length - 5);
 
                     upRelaseMosbusTCPDatas.upRelaseModbusTCPCommandDatas.Add(command);
 
@@ -244,48 +240,48 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
             #region    输出协议MQTT转换
 
             // 配置协议数据模板长度
-            int dataCount1 = 0;
+            int mqttRecordsLength = 0;
 
 
             foreach (var item in DeviceProfile.ReleaseProtocolList[1].VirtualSubmoduleList[0].RecordDataList)
             {
-                dataCount1 = item.Length + dataCount1;
+                mqttRecordsLength = item.Length + mqttRecordsLength;
             }
 
-            upRelaseMQTTDatas.ProtocolParaData = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasMQTT, 0, dataCount1);
+            upRelaseMQTTDatas.ProtocolParaData = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasMQTT, 0, mqttRecordsLength);
 
 
-            int comaUploadRelaslength = DeviceProfile.ReleaseProtocolList[1].CommandList[0].RelateAmount;
+            int relateAmount = DeviceProfile.ReleaseProtocolList[1].CommandList[0].RelateAmount;
             // 数据长度
-            int datalength =DeviceProfile.ReleaseProtocolList[1].CommandList[0].Length +2+ comaUploadRelaslength * 24;
+            int datalength =DeviceProfile.ReleaseProtocolList[1].CommandList[0].Length +2+ relateAmount * 24;
 
             // Skips the protocol record and the two-byte gap that precedes the first MQTT slot.
-            int j =dataCount1 +2;
+            int j =mqttRecordsLength +2;
 
             for (int i = 0; i < 10; i++)
             {
-                byte[] bfadatas = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasMQTT, j, datalength);
+                byte[] slot = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasMQTT, j, datalength);
 
-                if (bfadatas[0] != 0 && bfadatas[0] != 255)
+                if (slot[0] != 0 && slot[0] != 255)
                 {
                     UpReleaseMQTTCommandData UpReleaseMQTT = new UpReleaseMQTTCommandData();
 
-                    UpReleaseMQTT.CommandID = bfadatas[0];
+                    UpReleaseMQTT.CommandID = slot[0];
 
-                    UpReleaseMQTT.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(bfadatas, 1,
+                    UpReleaseMQTT.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(slot, 1,
                         DeviceProfile.ReleaseProtocolList[1].CommandList[0].Length);
 
                     // Point entries start after the ID byte, the parameters and one extra byte.
-                    int jx = DeviceProfile.ReleaseProtocolList[1].CommandList[0].Length+1+1;
+                    int pointsOffset = DeviceProfile.ReleaseProtocolList[1].CommandList[0].Length+1+1;
 
-                    for (int ik = 0; ik < comaUploadRelaslength; ik++)
+                    for (int ik = 0; ik < relateAmount; ik++)
                     {
-                        byte[] adaas = BytesToolsHelper.MyByteTakeSpecial(bfadatas, jx+24*ik, 24);
+                        byte[] pointEntry = BytesToolsHelper.MyByteTakeSpecial(slot, pointsOffset+24*ik, 24);
                         // A point entry whose first two bytes are both zero is treated as unused.
-                        if(adaas[0]!=0|adaas[1]!=0)
+                        if(pointEntry[0]!=0|pointEntry[1]!=0)
                         {
                             UpReleaseMQTT.CollestionPointIndexList.Add(BytesToolsHelper.
-                                MyByteTakeSpecial(adaas,0,2));
+                                MyByteTakeSpecial(pointEntry,0,2));
 
                         }
                     }
@@ -297,38 +293,38 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
 
             // Resets the offset to the start of the second command type's block: the record, the
             // 2-byte gap and all 10 slots of the first type, whether or not they were used.
-            j = dataCount1 + 2+datalength*10; 
+            j = mqttRecordsLength + 2+datalength*10; 
 
 
             #region    MQTT状态
-            comaUploadRelaslength = DeviceProfile.ReleaseProtocolList[1].CommandList[1].RelateAmount;
+            relateAmount = DeviceProfile.ReleaseProtocolList[1].CommandList[1].RelateAmount;
             // 数据长度
-            datalength = DeviceProfile.ReleaseProtocolList[1].CommandList[1].Length + 2 + comaUploadRelaslength * 24;
+            datalength = DeviceProfile.ReleaseProtocolList[1].CommandList[1].Length + 2 + relateAmount * 24;
             
 
             for (int i = 0; i < 10; i++)
             {
-                byte[] bfadatas = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasMQTT, j, datalength);
+                byte[] slot = BytesToolsHelper.MyByteTakeSpecial(RelaseDatasMQTT, j, datalength);
 
-                if (bfadatas[0] != 0 && bfadatas[0] != 255)
+                if (slot[0] != 0 && slot[0] != 255)
                 {
                     UpReleaseMQTTCommandData UpReleaseMQTT = new UpReleaseMQTTCommandData();
 
-                    UpReleaseMQTT.CommandID = bfadatas[0];
+                    UpReleaseMQTT.CommandID = slot[0];
 
 
-                    UpReleaseMQTT.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(bfadatas, 1,
+                    UpReleaseMQTT.CommandParaData = BytesToolsHelper.MyByteTakeSpecial(slot, 1,
                         DeviceProfile.ReleaseProtocolList[1].CommandList[1].Length);
 
-                    int jx = DeviceProfile.ReleaseProtocolList[1].CommandList[1].Length+1+1;
+                    int pointsOffset = DeviceProfile.ReleaseProtocolList[1].CommandList[1].Length+1+1;
 
-                    for (int ik = 0; ik < comaUploadRelaslength; ik++)
+                    for (int ik = 0; ik < relateAmount; ik++)
                     {
-                        byte[] adaas = BytesToolsHelper.MyByteTakeSpecial(bfadatas, jx + 24 * ik, 24);
-                        if (adaas[0] != 0 | adaas[1] != 0)
+                        byte[] pointEntry = BytesToolsHelper.MyByteTakeSpecial(slot, pointsOffset + 24 * ik, 24);
+                        if (pointEntry[0] != 0 | pointEntry[1] != 0)
                         {
                             UpReleaseMQTT.CollestionPointIndexList.Add(BytesToolsHelper.
-                                MyByteTakeSpecial(adaas, 0, 2));
+                                MyByteTakeSpecial(pointEntry, 0, 2));
 
                         }
                     }
@@ -356,13 +352,11 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
             ParameterModel parameterModel1 = new ParameterModel(Profile, DeviceProfile.InterfaceBasicParameterInfo.VirtualSubmoduleList[0],DeviceProfile.ModuleInfo.IsBigEndian);
             parameterModel1.ParameterRecord(ParaDatas);
             Iot01Device.Parameters =parameterModel1.ParameterRecordString();
-            Ref[] A = DeviceProfile.CollectionProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Ref;
+            Ref[] collectRecordRefs = DeviceProfile.CollectionProtocolList[0].VirtualSubmoduleList[0].RecordDataList[0].Ref;
 
-            // The initial 21 is always overwritten. If the profile record has no "T_ProtocolName"
-            // ref, FirstOrDefault returns null and reading ByteOffset throws.
-            int I =21;
-
-            I = A.Where(_ref => _ref.TextId == "T_ProtocolName").FirstOrDefault().ByteOffset;
+            // If the profile record has no "T_ProtocolName" ref, FirstOrDefault returns null and
+            // reading ByteOffset throws.
+            int protocolNameOffset = collectRecordRefs.Where(_ref => _ref.TextId == "T_ProtocolName").FirstOrDefault().ByteOffset;
 
 
             if (upCollectionDeviceDatas != null && upCollectionDeviceDatas.Count > 0)
@@ -372,7 +366,7 @@ namespace ElvaTia.Extends.IOT01DeviceServer.DownloadDataMode
                     // The byte at the protocol-name offset of each device record is used as the
                     // protocol ID that selects the collection protocol.
                     CollectprotocolModel collectprotocolModel = new CollectprotocolModel(Profile,
-                       item.DeviceParaData[I],DeviceProfile);
+                       item.DeviceParaData[protocolNameOffset],DeviceProfile);
 
                     Iot01Device.CollectionProtocolList.Add(collectprotocolModel.
                         GetCollectionProtocolStringData(item));
