@@ -178,8 +178,7 @@ namespace ElvaTia.Extends.ProfileService
     }
 
     /// <summary>
-    /// The backing field is named valueField, but the serialized attribute is TextId, and callers
-    /// resolve it as a text id rather than using it directly.
+    /// Vendor text, referenced by id in the same way as the name.
     /// </summary>
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -187,18 +186,18 @@ namespace ElvaTia.Extends.ProfileService
     public class ModuleInfoVendorName
     {
 
-        private string valueField;
+        private string textIdField;
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
         public string TextId
         {
             get
             {
-                return this.valueField;
+                return this.textIdField;
             }
             set
             {
-                this.valueField = value;
+                this.textIdField = value;
             }
         }
     }
