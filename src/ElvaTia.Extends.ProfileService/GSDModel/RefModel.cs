@@ -367,11 +367,9 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                         // For big-endian fields tdata has already been reversed back to the order
                         // the setter wrote, so the text reads back the way it was written, with the
                         // trailing zero padding trimmed.
-                        return !IsBigEndian ? System.Text.Encoding.ASCII.GetString(tdata.ToArray()).TrimEnd('\0') :
-                            System.Text.Encoding.ASCII.GetString(tdata.ToArray()).TrimEnd('\0');
+                        return System.Text.Encoding.ASCII.GetString(tdata).TrimEnd('\0');
                     case RecordDataRefTypeEnum.VisibleStringUnicode:
-                        return !IsBigEndian ? System.Text.Encoding.Unicode.GetString(tdata.ToArray()).TrimEnd('\0') :
-                            System.Text.Encoding.Unicode.GetString(tdata.ToArray()).TrimEnd('\0');
+                        return System.Text.Encoding.Unicode.GetString(tdata).TrimEnd('\0');
                 }
             }
             // This is reached only for a DataType not handled by the switch.
