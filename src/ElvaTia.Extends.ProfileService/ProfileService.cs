@@ -109,9 +109,8 @@ namespace ElvaTia.Extends.ProfileService
             if (targetDevice == null) {
                 throw new Exception(ResourceStringInfo.NoDeviceInXml);
             }
-            Protocol[] PloList = targetDevice.CollectionProtocolList;
             List<CollectionProtocolProfile> CollectionProtocolProfileList = new List<CollectionProtocolProfile>();
-            foreach(Protocol Plo in PloList)
+            foreach(Protocol Plo in targetDevice.CollectionProtocolList)
             {
                 CollectionProtocolProfile collectionProtocolProfile = new CollectionProtocolProfile();
                 collectionProtocolProfile.Category = ResourceStringInfo.Getway;
@@ -154,9 +153,8 @@ namespace ElvaTia.Extends.ProfileService
             }
             // Publishing protocols map fewer fields: there is no description, vendor, category or
             // byte order.
-            Protocol[] PloList = targetDevice.ReleaseProtocolList;
             List<ReleaseProtocolProfile> ReleaseProtocolProfileList = new List<ReleaseProtocolProfile>();
-            foreach (Protocol Plo in PloList)
+            foreach (Protocol Plo in targetDevice.ReleaseProtocolList)
             {
                 ReleaseProtocolProfile releaseProtocolProfile = new ReleaseProtocolProfile();
                 releaseProtocolProfile.Name = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, Plo.ModuleInfo.Name.TextId, _language);
@@ -183,23 +181,22 @@ namespace ElvaTia.Extends.ProfileService
         /// </summary>
         public IEnumerable<Iot01.Device.Profile.DeviceProfile> GetDeviceList()
         {
-            List<GetwayProfileDevice> Devices = GetwayProfile.DeviceList;
             List<Iot01.Device.Profile.DeviceProfile> deviceProfileList = new List<Iot01.Device.Profile.DeviceProfile>();
-            foreach (GetwayProfileDevice devicse in Devices)
+            foreach (GetwayProfileDevice device in GetwayProfile.DeviceList)
             {
                 Iot01.Device.Profile.DeviceProfile deviceProfile = new Iot01.Device.Profile.DeviceProfile();
-                deviceProfile.Description = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, devicse.ModuleInfo.InfoText.TextId, _language);
-                deviceProfile.DeviceId = devicse.ModuleIdentNumber;
-                deviceProfile.DeviceName = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, devicse.ModuleInfo.Name.TextId, _language);
-                deviceProfile.HardwareRelease = devicse.ModuleInfo.HardwareRelease.Value;
-                deviceProfile.IsBigEndian = devicse.ModuleInfo.IsBigEndian;
-                deviceProfile.OrderNumber = devicse.ModuleInfo.OrderNumber.Value;
-                deviceProfile.SoftwareRelease = devicse.ModuleInfo.SoftwareRelease.Value;
-                deviceProfile.VendorName = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, devicse.ModuleInfo.VendorName.TextId, _language);
+                deviceProfile.Description = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, device.ModuleInfo.InfoText.TextId, _language);
+                deviceProfile.DeviceId = device.ModuleIdentNumber;
+                deviceProfile.DeviceName = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, device.ModuleInfo.Name.TextId, _language);
+                deviceProfile.HardwareRelease = device.ModuleInfo.HardwareRelease.Value;
+                deviceProfile.IsBigEndian = device.ModuleInfo.IsBigEndian;
+                deviceProfile.OrderNumber = device.ModuleInfo.OrderNumber.Value;
+                deviceProfile.SoftwareRelease = device.ModuleInfo.SoftwareRelease.Value;
+                deviceProfile.VendorName = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, device.ModuleInfo.VendorName.TextId, _language);
                 deviceProfile.RecordDataItems = new List<ParameterRecordProfile>();
                 // Device-level records come from InterfaceBasicParameterInfo, again using only its
                 // first submodule.
-                foreach (ParameterRecordDataItem RDIXml in devicse.InterfaceBasicParameterInfo.VirtualSubmoduleList[0].RecordDataList)
+                foreach (ParameterRecordDataItem RDIXml in device.InterfaceBasicParameterInfo.VirtualSubmoduleList[0].RecordDataList)
                 {
                     //参数记录
                     deviceProfile.RecordDataItems.Add(ParameterRecordInfo(RDIXml));
@@ -249,31 +246,31 @@ namespace ElvaTia.Extends.ProfileService
         /// </summary>
         private ParameterRefProfile RefInfo(Ref XmlRef)
         {
-            ParameterRefProfile parameterRefProfile0 = new ParameterRefProfile();
-            parameterRefProfile0.AllowedValues = XmlRef.AllowedValues;
-            parameterRefProfile0.ByteOffset = XmlRef.ByteOffset;
-            parameterRefProfile0.Changeable = XmlRef.Changeable;
-            parameterRefProfile0.DataType = (ParameterRefType)(Enum.Parse(typeof(ParameterRefType), XmlRef.DataType));
-            parameterRefProfile0.DefaultValue = XmlRef.DefaultValue;
-            parameterRefProfile0.IsIPAddress = XmlRef.Is_IP_Address;
-            parameterRefProfile0.IsMACAddress = XmlRef.Is_MAC_Address;
-            parameterRefProfile0.Length = XmlRef.Length;
-            parameterRefProfile0.Name = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, XmlRef.TextId, _language);
-            parameterRefProfile0.Visible = XmlRef.Visible;
+            ParameterRefProfile parameterRefProfile = new ParameterRefProfile();
+            parameterRefProfile.AllowedValues = XmlRef.AllowedValues;
+            parameterRefProfile.ByteOffset = XmlRef.ByteOffset;
+            parameterRefProfile.Changeable = XmlRef.Changeable;
+            parameterRefProfile.DataType = (ParameterRefType)(Enum.Parse(typeof(ParameterRefType), XmlRef.DataType));
+            parameterRefProfile.DefaultValue = XmlRef.DefaultValue;
+            parameterRefProfile.IsIPAddress = XmlRef.Is_IP_Address;
+            parameterRefProfile.IsMACAddress = XmlRef.Is_MAC_Address;
+            parameterRefProfile.Length = XmlRef.Length;
+            parameterRefProfile.Name = GetwayProfileHelper.GetwayTextIdValue(GetwayProfile, XmlRef.TextId, _language);
+            parameterRefProfile.Visible = XmlRef.Visible;
             // Built for every Ref, but assigned only when ValueItemTarget is non-empty, so the
             // other cases leave AssignList unset.
             List<Assign> assigns = new List<Assign>();
             if (XmlRef.ValueItemTarget != null)
             {
-                parameterRefProfile0.IsDropDownList = true;
+                parameterRefProfile.IsDropDownList = true;
                 if (!string.IsNullOrEmpty(XmlRef.ValueItemTarget))
                 {
                     // Only the first value list with a matching ID is used. An unknown ID gives a
                     // drop-down with an empty AssignList.
-                    var temp = GetwayProfile.ValueList.Where(m => m.ID.Equals(XmlRef.ValueItemTarget));
-                    if (temp.Any())
+                    var valueItems = GetwayProfile.ValueList.Where(m => m.ID.Equals(XmlRef.ValueItemTarget));
+                    if (valueItems.Any())
                     {
-                        var xmlAssign = temp.FirstOrDefault();
+                        var xmlAssign = valueItems.FirstOrDefault();
                         // Each option is checked against this Ref's own constraints, and values
                         // that fail RefModel.ValidValue are left out of the list.
                         RefModel refManager = new RefModel(XmlRef, true, GetwayProfile, 1);
@@ -289,16 +286,16 @@ namespace ElvaTia.Extends.ProfileService
                             }
                         }
                     }
-                    parameterRefProfile0.AssignList = assigns;
+                    parameterRefProfile.AssignList = assigns;
                 }
 
             }
             else
             {
-                parameterRefProfile0.IsDropDownList = false;
+                parameterRefProfile.IsDropDownList = false;
             }
 
-            return parameterRefProfile0;
+            return parameterRefProfile;
         }
         /// <summary>
         /// 报文
