@@ -202,7 +202,7 @@ namespace ElvaTia.Extends.ProfileService.GSDModel
                     }
                     Datas = datas;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     throw new Exception(ResourceStringInfo.MACError);
                 }
